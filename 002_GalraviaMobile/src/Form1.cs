@@ -195,7 +195,7 @@ namespace Galravia.Mobile
         public static bool GonderCekBeklemeyeAl = false;
         public static DataTable tmpDataTable = null;
         public static DataTable CyphCodeTable = new DataTable("CyphCodeTable");
-        public static DBClass mydll = new DBClass(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase));
+        public static DBClass mydll = new DBClass(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location));
         public static GeneralFunc GenelFunc = new GeneralFunc();
         private static DeviceSleep deviceSLEEP = new DeviceSleep();
         public static Extends ExtSubstring = new Extends();
@@ -538,7 +538,7 @@ namespace Galravia.Mobile
         }
         private void CreateTable(String tablo_sql)
         {
-            string TableCreateFile = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\" + tablo_sql;
+            string TableCreateFile = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\" + tablo_sql;
 
             StreamReader sr = new StreamReader(TableCreateFile, Encoding.Default);
             String lineTable;
@@ -783,7 +783,7 @@ namespace Galravia.Mobile
                 }
                 catch (SqlCeException sqlEx)
                 {
-                    String appPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+                    String appPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
                     String path = appPath + "\\QueryException.txt";
                     using (StreamWriter outputFile = new StreamWriter(path, true))
                     {
@@ -1170,7 +1170,7 @@ namespace Galravia.Mobile
                 {
                     Tmp += msgs + "\r\n";
                 }
-                String appPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+                String appPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
                 String path = appPath + "\\SendException.txt";
                 using (StreamWriter outputFile = new StreamWriter(path, true))
                 {
@@ -1439,7 +1439,7 @@ namespace Galravia.Mobile
 		{
 			Boolean dwn = false;
 
-            String appPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            String appPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             String sourceFile = "Galravia_" + aFirmLong + "_" + APerLong + ".zip";
 
             Boolean FileDownloaded = FileDownloader.DownloadFile(sourceFile, appPath + "\\", "http://" + globalVal.serverIp + "/Upload/Windows");
@@ -2356,7 +2356,7 @@ namespace Galravia.Mobile
 				#region Kullanıcı Xml
 				try
 	            {
-					String DocumentFile = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\MyMenu.xml";
+					String DocumentFile = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\MyMenu.xml";
 					if (File.Exists(DocumentFile))
 					{
 						xmlMenu = XDocument.Load(DocumentFile).ToString();
@@ -2540,7 +2540,7 @@ namespace Galravia.Mobile
         public static string getRfidStartValue(string AValue)
         {
             string result = null;
-            string RfidConfPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string RfidConfPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             RfidConfPath = RfidConfPath + "\\RFIDDEF.XML";
             try
             {
@@ -2612,10 +2612,10 @@ namespace Galravia.Mobile
 			}
             try
             {
-                RegTextBox.Text = CERegister.RegGetStringValue(RegRoot.HKCU, "pocketpc\\CERegistry\\ISSIP", "StringValue");
+                RegTextBox.Text = CERegister.RegGetStringValue(RegRoot.HKEY_CURRENT_USER, "pocketpc\\CERegistry\\ISSIP", "StringValue");
                 RemoteServerIp = RegTextBox.Text.Trim();
             	globalVal.serverIp = RegTextBox.Text.Trim();
-                RegTextBox.Text = CERegister.RegGetStringValue(RegRoot.HKCU, "pocketpc\\CERegistry\\LANGUAGENR", "StringValue");
+                RegTextBox.Text = CERegister.RegGetStringValue(RegRoot.HKEY_CURRENT_USER, "pocketpc\\CERegistry\\LANGUAGENR", "StringValue");
                 Language_id = RegTextBox.Text.Trim();
             }
             catch
@@ -2629,16 +2629,16 @@ namespace Galravia.Mobile
 			string actKey = string.Empty;
             try
             {
-                RegTextBox.Text = CERegister.RegGetStringValue(RegRoot.HKCU, "pocketpc\\CERegistry\\ACTIVATIONKEY", "StringValue");
+                RegTextBox.Text = CERegister.RegGetStringValue(RegRoot.HKEY_CURRENT_USER, "pocketpc\\CERegistry\\ACTIVATIONKEY", "StringValue");
                 actKey = RegTextBox.Text.Trim();
-                RegTextBox.Text = CERegister.RegGetStringValue(RegRoot.HKCU, "pocketpc\\CERegistry\\APPNAME", "StringValue");
+                RegTextBox.Text = CERegister.RegGetStringValue(RegRoot.HKEY_CURRENT_USER, "pocketpc\\CERegistry\\APPNAME", "StringValue");
                 AppName = RegTextBox.Text.Trim();
-                RegTextBox.Text = CERegister.RegGetStringValue(RegRoot.HKCU, "pocketpc\\CERegistry\\MACHINEMAC", "StringValue");
+                RegTextBox.Text = CERegister.RegGetStringValue(RegRoot.HKEY_CURRENT_USER, "pocketpc\\CERegistry\\MACHINEMAC", "StringValue");
                 AppMac = RegTextBox.Text.Trim();
             }
             catch (Exception)
             {
-                CERegister.RegSetStringValue(RegRoot.HKCU, "pocketpc\\CERegistry\\MACHINEMAC", "StringValue", GenelFunc.GetMacAdress());
+                CERegister.RegSetStringValue(RegRoot.HKEY_CURRENT_USER, "pocketpc\\CERegistry\\MACHINEMAC", "StringValue", GenelFunc.GetMacAdress());
                 AppMac = GenelFunc.GetMacAdress();
             }
 
@@ -2673,7 +2673,7 @@ namespace Galravia.Mobile
                         Byte ActPabod = 0;
                         try
                         {
-                            RegTextBox.Text = CERegister.RegGetStringValue(RegRoot.HKCU, "pocketpc\\CERegistry\\EKPAKET1ACTPAS", "StringValue");
+                            RegTextBox.Text = CERegister.RegGetStringValue(RegRoot.HKEY_CURRENT_USER, "pocketpc\\CERegistry\\EKPAKET1ACTPAS", "StringValue");
                             ActPabod = Convert.ToByte(RegTextBox.Text.Trim());
                             if (ActPabod != 0) { ActPabod = 1; }
                         }
@@ -2685,7 +2685,7 @@ namespace Galravia.Mobile
                             string actKey2 = "";
                             try
                             {
-                                RegTextBox.Text = CERegister.RegGetStringValue(RegRoot.HKCU, "pocketpc\\CERegistry\\EKPAKET1KEY", "StringValue");
+                                RegTextBox.Text = CERegister.RegGetStringValue(RegRoot.HKEY_CURRENT_USER, "pocketpc\\CERegistry\\EKPAKET1KEY", "StringValue");
                                 actKey2 = RegTextBox.Text.Trim();
                             }
                             catch (System.Exception)

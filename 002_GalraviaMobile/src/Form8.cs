@@ -316,9 +316,9 @@ namespace Galravia.Mobile
 
         private void menuItem1_Click(object sender, System.EventArgs e)
         { 
-            // CodeBase is the location of the running assembly, and the Forms folder sits next to
+            // Location is the path of the running assembly, and the Forms folder sits next to
             // it.
-            string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string path = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             path = path + "\\Forms";
             if (!Directory.Exists(path))
             {
@@ -346,7 +346,7 @@ namespace Galravia.Mobile
         {
             Cursor.Current = Cursors.WaitCursor;
             
-            string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string path = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             path = path + "\\Forms\\Kullanıcı Şablonları.Xml";
 
             try

@@ -1,0 +1,75 @@
+-- Galravia.Mobile.Sdf: the device database that ships beside the program (SQLite behind the SqlServerCe stand-in).
+-- The build makes it from this file. Column types are SQL Server CE type names.
+CREATE TABLE BS_DEFINITION (FIRMNR smallint, FIRMDNMNR smallint, MOBILENR int, MACADDRS nvarchar(50));
+CREATE TABLE BS_TERMINAL_VER (MAJDBVERS int, MINDBVERS int);
+CREATE TABLE BS_TERMINAL_WORKINFO (MESSAGE_NUM smallint, WORKVALUE nvarchar(50));
+CREATE TABLE BS_TERMINAL_LANG (MESSAGE_ID nvarchar(30), MESSAGE_NUM smallint, MESSAGE_01 nvarchar(100));
+CREATE TABLE BS_TERMINAL_MESSAGES (CONTENT nvarchar(50), STATUS nvarchar(20), DATE_ datetime, RECORDCOUNT int);
+CREATE TABLE BS_TRANSFER (ID int, REFERANSNR int, TABLENAME nvarchar(30), STATUS int);
+CREATE TABLE BS_TERMINAL_TEMPLATE (LOGICALREF int, CODE nvarchar(20), EXPLANATION nvarchar(50), RIGHTS nvarchar(100));
+CREATE TABLE BS_TERMINAL_USERS (LOGICALREF int, CODE nvarchar(20), PASSWORD nvarchar(20), TEMPLATECODE nvarchar(20), USERNR smallint);
+CREATE TABLE BS_TERMINAL_USERRIGHTS (USERNR smallint, FIRMNR smallint, BRANCHS nvarchar(100), DEPARTS nvarchar(100), WHOUSES nvarchar(100));
+CREATE TABLE BS_TERMINAL_CYPHCODE (USERNR smallint, ITEM smallint, ACSKEY nvarchar(20));
+CREATE TABLE L_CAPIFIRM (NR smallint, NAME nvarchar(50), MAJVERSNR smallint);
+CREATE TABLE L_CAPIPERIOD (NR smallint, FIRMNR smallint, BEGDATE datetime, ENDDATE datetime, PERLOCALCTYPE smallint, PERREPCURR smallint);
+CREATE TABLE GNTOTCL (CARDREF int, TOTTYP smallint, DEBIT float, CREDIT float, BRANCH smallint);
+CREATE TABLE GNTOTST (INVENNO smallint, STOCKREF int, ONHAND float, TEMPIN float, TEMPOUT float);
+CREATE TABLE STLINE (LOGICALREF int, STFICHEREF int, STOCKREF int, SOURCEINDEX smallint, IOCODE smallint, AMOUNT float, UINFO1 float, UINFO2 float);
+
+INSERT INTO BS_DEFINITION VALUES (1, 1, 1, '');
+INSERT INTO BS_TERMINAL_VER VALUES (3, 0);
+INSERT INTO BS_TERMINAL_WORKINFO VALUES (21, 'MANUEL'), (22, 'OTOMATIK'), (24, ''), (25, ''), (27, ''), (28, ''), (33, 'HAYIR'), (41, 'Klasik'), (42, 'HAYIR');
+INSERT INTO L_CAPIFIRM VALUES (1, 'GALRAVIA', 1);
+INSERT INTO L_CAPIPERIOD VALUES (1, 1, '2026-01-01 00:00:00', '2026-12-31 00:00:00', 0, 160);
+
+INSERT INTO BS_TERMINAL_TEMPLATE VALUES (1, 'ADMIN', 'Tüm yetkiler', '?????????????????????????????????????????????'), (2, 'SATIS', 'Satış', '111111111111111111111110111111111111111111111');
+INSERT INTO BS_TERMINAL_USERS VALUES (1, 'ADMIN', 'ADMIN', 'ADMIN', 0), (2, 'SATIS', '1234', 'SATIS', 1);
+INSERT INTO BS_TERMINAL_LANG VALUES
+('treeView1', 0, 'Stok'),
+('treeView1', 1, 'Malzemeler'),
+('treeView1', 2, 'Alım İrsaliyesi'),
+('treeView1', 3, 'Satış İrsaliyesi'),
+('treeView1', 4, 'Diğer Malzeme Fişleri'),
+('treeView1', 5, 'İşlemler'),
+('treeView1', 6, 'Ambar Sayım'),
+('treeView1', 7, 'Barkod Basım'),
+('treeView1', 8, 'Serbest Belge'),
+('treeView1', 9, 'Cari Hesaplar'),
+('treeView1', 10, 'Faturalar'),
+('treeView1', 11, 'Alım Faturaları'),
+('treeView1', 12, 'Satış Faturaları'),
+('treeView1', 13, 'Fiyat Gör'),
+('treeView1', 14, 'Siparişler'),
+('treeView1', 15, 'Alınan Siparişler'),
+('treeView1', 16, 'Verilen Siparişler'),
+('treeView1', 17, 'Finans'),
+('treeView1', 18, 'Cari Hesap Fişleri'),
+('treeView1', 19, 'Nakit İşlemler'),
+('treeView1', 20, 'Çek/Senet Bordroları'),
+('treeView1', 21, 'Tanımlar'),
+('treeView1', 22, 'Genel Ayarlar'),
+('treeView1', 23, 'Kullanıcı Şablonları'),
+('treeView1', 24, 'Çalışma Bilgileri'),
+('treeView1', 25, 'Yazıcı Ayarları'),
+('treeView1', 26, 'Form Öndeğer Atama'),
+('treeView1', 27, 'Form Tasarım'),
+('treeView1', 28, 'Kullanıcı Değiştirme'),
+('treeView1', 29, 'Aktarım İşlemleri'),
+('treeView1', 30, 'Veri Aktarımı Dışarı'),
+('treeView1', 31, 'Veri Aktarımı İçeri'),
+('treeView1', 32, 'Programdan Çıkış'),
+('treeView1', 33, 'Raporlar'),
+('treeView1', 34, 'Faaliyet Raporu'),
+('treeView1', 35, 'Cari Hesap Hareket Dökümü'),
+('treeView1', 36, 'Ayrıntılı Satış Raporu'),
+('treeView1', 37, 'Satış Rotası'),
+('treeView1', 38, 'Mesajlar');
+INSERT INTO BS_TERMINAL_LANG VALUES
+('MESSAGE', 23, 'Aktivasyon hatası: '),
+('MESSAGE', 24, 'ADMIN kullanıcısı bu işlemi yapamaz.'),
+('MESSAGE', 25, 'Bu işlem için yetkiniz yok.'),
+('MESSAGE', 26, 'Aktarım otomatik yapılıyor.'),
+('MESSAGE', 27, 'Belgeler gönderim için sıraya alındı.'),
+('MESSAGE', 28, 'Kullanıcı kodu veya şifre hatalı.'),
+('MESSAGE', 29, 'Programdan çıkılsın mı?'),
+('MESSAGE', 30, 'Bilgi alımı başlatıldı.');

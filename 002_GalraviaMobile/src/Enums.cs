@@ -1,0 +1,8 @@
+namespace Galravia.Mobile.Enums
+{
+    public enum eLogoProgram
+    {
+        GO,
+        TIGER
+    }
+}
