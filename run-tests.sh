@@ -5,4 +5,4 @@ cd "$(dirname "$0")"
 dotnet build Galravia.slnx -nologo -v q
 packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')
 export MONO_IOMAP=all
-xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/Galravia.Tests/bin/Debug/Galravia.Tests.dll -parallel none "$@"
+HOME=$(mktemp -d) xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/Galravia.Tests/bin/Debug/Galravia.Tests.dll -parallel none -noshadow "$@"

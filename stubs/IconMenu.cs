@@ -40,12 +40,14 @@ namespace Bornander.IconMenu
         public void AddIcon(Icon icon)
         {
             icons.Add(icon);
+            AutoScrollMinSize = new Size(0, (icons.Count + Columns - 1) / Columns * SlotHeight);
             Invalidate();
         }
 
         public void KillIcon()
         {
             icons.Clear();
+            AutoScrollMinSize = Size.Empty;
             Invalidate();
         }
 
@@ -54,6 +56,7 @@ namespace Bornander.IconMenu
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
+            e.Graphics.TranslateTransform(AutoScrollPosition.X, AutoScrollPosition.Y);
             for (int i = 0; i < icons.Count; i++)
             {
                 Rectangle slot = new Rectangle(i % Columns * SlotWidth, i / Columns * SlotHeight, SlotWidth, SlotHeight);
@@ -67,7 +70,7 @@ namespace Bornander.IconMenu
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
-            int index = e.Y / SlotHeight * Columns + e.X / SlotWidth;
+            int index = (e.Y - AutoScrollPosition.Y) / SlotHeight * Columns + e.X / SlotWidth;
             if (e.X < Columns * SlotWidth && index < icons.Count)
                 icons[index].OnLaunch();
         }
