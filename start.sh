@@ -1,9 +1,20 @@
 #!/usr/bin/env bash
-# Builds if needed, writes the settings Form1 reads from the registry, and starts Galravia Mobile under Mono.
+# Builds if needed, starts the object service stand-in, writes the settings Form1 reads from the registry,
+# and starts Galravia Mobile under Mono.
 set -euo pipefail
 cd "$(dirname "$0")"
 [ -f 002_GalraviaMobile/bin/Debug/Galravia.Mobile.exe ] || dotnet build Galravia.slnx -nologo -v q
+port=${PORT:-8085}
+machine=${MACHINE:-MOBIL01}
+service=stubs/ObjectService/bin/Debug
+mkdir -p "$service/Upload"
+mono "$service/Galravia.ObjectService.exe" "$port" "$service/ObjectService.db" "$service/Upload" &
+trap 'kill $!' EXIT
 reg="mono 003_PocketRegistry/Example/bin/Debug/PocketRegistry.Example.exe"
 $reg set 'pocketpc\CERegistry\APPNAME' StringValue "${APPNAME:-SHOP}"
 $reg set 'pocketpc\CERegistry\LANGUAGENR' StringValue 1
-MONO_IOMAP=all exec mono 002_GalraviaMobile/bin/Debug/Galravia.Mobile.exe
+$reg set 'pocketpc\CERegistry\ISSIP' StringValue "127.0.0.1:$port"
+$reg set 'pocketpc\CERegistry\MACHINEMAC' StringValue "$machine"
+# The device is paired with its id on first start, as a full download from the service would do.
+sqlite3 002_GalraviaMobile/bin/Debug/Galravia.Mobile.Sdf "UPDATE BS_DEFINITION SET MACADDRS='$machine' WHERE MACADDRS=''"
+MONO_IOMAP=all mono 002_GalraviaMobile/bin/Debug/Galravia.Mobile.exe

@@ -19,13 +19,13 @@ namespace Galravia.Mobile
         public int Mobilenr = 0;
 
         public List<string> lSistem = new List<string> { "BS_DEFINITION", "BS_TERMINAL_VER", "BS_TERMINAL_WORKINFO", "BS_TERMINAL_LANG", "BS_TERMINAL_MESSAGES", "BS_TERMINAL_USERS", "BS_TERMINAL_TEMPLATE", "BS_TERMINAL_USERRIGHTS", "BS_TERMINAL_CYPHCODE", "L_CAPIFIRM", "L_CAPIPERIOD" };
-        public List<string> lMalzeme = new List<string>();
-        public List<string> lCari = new List<string>();
+        public List<string> lMalzeme = new List<string> { "ITEMS", "PRCLIST", "UNITBARCODE", "ITMUNITA", "INVDEF" };
+        public List<string> lCari = new List<string> { "CLCARD" };
         public List<string> lKartlar = new List<string>();
-        public List<string> lKampanya = new List<string>();
-        public List<string> lRoute = new List<string>();
-        public List<string> lNews = new List<string>();
-        public List<string> lHareketler = new List<string> { "BS_TRANSFER", "STLINE" };
+        public List<string> lKampanya = new List<string> { "CAMPAIGN", "CMPGNLINE" };
+        public List<string> lRoute = new List<string> { "ROUTE", "ROUTETRS" };
+        public List<string> lNews = new List<string> { "BS_TERMINAL_NEWS" };
+        public List<string> lHareketler = new List<string> { "BS_TRANSFER", "INVOICE", "STFICHE", "STLINE", "ORFICHE", "ORFLINE", "CLFICHE", "CLFLINE", "KSLINES", "PAYTRANS", "CSROLL", "CSCARD", "CSTRANS", "SLTRANS", "BSVISIT", "BSVISITLINE" };
         public List<string> lbarsis = new List<string>();
         public List<string> lToplamlar = new List<string> { "GNTOTCL", "GNTOTST" };
 

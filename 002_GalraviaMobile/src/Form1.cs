@@ -1694,7 +1694,7 @@ namespace Galravia.Mobile
                                         }
                                         else
                                         {
-                                            x = z;
+                                            x = z + 1;
                                             z = recCount;
                                         }
                                         thereIs = false;

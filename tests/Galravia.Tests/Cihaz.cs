@@ -41,7 +41,9 @@ namespace Galravia.Tests
             string sema = File.ReadAllText(Path.Combine(Klasor, "../../../../002_GalraviaMobile/Galravia.Mobile.sql"));
             foreach (string komut in new[] { sema }.Concat(sql))
                 new SqlCeCommand(komut, Form1.mydll.GetConnection()).ExecuteNonQuery();
-            CERegister.RegSetStringValue(RegRoot.HKEY_CURRENT_USER, "pocketpc\\CERegistry\\APPNAME", "StringValue", "SHOP");
+            Ayar("APPNAME", "SHOP");
+            Ayar("ISSIP", "");
+            Ayar("MACHINEMAC", "");
             Form1.userInfo = new UserInfo();
             Form1.basilanbtn = "";
             Form1.OfforOnSum = false;
@@ -52,12 +54,31 @@ namespace Galravia.Tests
             Modul = null;
         }
 
+        public static void Ayar(string ad, string deger)
+        {
+            CERegister.RegSetStringValue(RegRoot.HKEY_CURRENT_USER, "pocketpc\\CERegistry\\" + ad, "StringValue", deger);
+        }
+
+        /// <summary>Form1'i açar; arka plan aktarımının turlarını açılıştaki iş parçacığı değil, Dongu çalıştırır.</summary>
         public static Form1 Baslat()
         {
             Form1 form = new Form1();
+            typeof(Form1).GetField("th1Continue", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, false);
             form.Show();
-            Bekle(() => false, 300);
+            Bekle(() => false, 200);
             return form;
+        }
+
+        /// <summary>Form1'in arka plan aktarımından (RemoteProseding) bir tur çalıştırır.</summary>
+        public static void Dongu(Form1 form)
+        {
+            Label durum = Bul<Label>(form, "label1");
+            durum.Text = "";
+            FieldInfo devam = typeof(Form1).GetField("th1Continue", BindingFlags.NonPublic | BindingFlags.Instance);
+            devam.SetValue(form, true);
+            new System.Threading.Thread(() => typeof(Form1).GetMethod("RemoteProseding", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null)) { IsBackground = true }.Start();
+            Bekle(() => durum.Text != "", 30000);
+            devam.SetValue(form, false);
         }
 
         public static void Kapat(Form1 form)

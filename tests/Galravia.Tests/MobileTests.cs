@@ -220,7 +220,7 @@ namespace Galravia.Tests
         [Fact]
         public void Toplamlar_AyarAcikkenGuncellenir_KapalikenDegismez()
         {
-            Cihaz.Hazirla("INSERT INTO STLINE VALUES (1, 3, 7, 1, 1, 2, 12, 1)");
+            Cihaz.Hazirla("INSERT INTO STLINE (LOGICALREF, STFICHEREF, STOCKREF, SOURCEINDEX, IOCODE, AMOUNT, UINFO1, UINFO2) VALUES (1, 3, 7, 1, 1, 2, 12, 1)");
             var cnn = Form1.mydll.GetConnection();
             Func<List<object[]>> stok = () => Satirlar("SELECT INVENNO, ONHAND FROM GNTOTST WHERE STOCKREF=7 ORDER BY INVENNO");
             Form1.Update_ClTrans(5, 0, 100, 0, 0, cnn, null);
