@@ -51,6 +51,12 @@ namespace System.Data.SqlServerCe
             ParameterName = parameterName;
             SqlDbType = dbType;
         }
+
+        public SqlCeParameter(string parameterName, object value)
+        {
+            ParameterName = parameterName;
+            Value = value;
+        }
         public string ParameterName { get; set; }
         public SqlDbType SqlDbType { get; set; }
         public object Value { get; set; }

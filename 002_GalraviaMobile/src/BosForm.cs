@@ -58,7 +58,6 @@ namespace Galravia.Mobile
     public class Form3 : BosForm { }
     public class Form4 : BosForm { }
     public class Form5 : BosForm { }
-    public class Form6 : BosForm { }
     public class Form7 : BosForm { }
     public class Form9 : BosForm { }
     public class PrinterDefined : BosForm { }

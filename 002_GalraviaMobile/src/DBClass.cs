@@ -18,8 +18,8 @@ namespace Galravia.Mobile
         public string Firmdnmnr = "0";
         public int Mobilenr = 0;
 
-        public List<string> lSistem = new List<string> { "BS_DEFINITION", "BS_TERMINAL_VER", "BS_TERMINAL_WORKINFO", "BS_TERMINAL_LANG", "BS_TERMINAL_MESSAGES", "BS_TERMINAL_USERS", "BS_TERMINAL_TEMPLATE", "BS_TERMINAL_USERRIGHTS", "BS_TERMINAL_CYPHCODE", "L_CAPIFIRM", "L_CAPIPERIOD" };
-        public List<string> lMalzeme = new List<string> { "ITEMS", "PRCLIST", "UNITBARCODE", "ITMUNITA", "INVDEF" };
+        public List<string> lSistem = new List<string> { "BS_DEFINITION", "BS_TERMINAL_VER", "BS_TERMINAL_WORKINFO", "BS_TERMINAL_LANG", "BS_TERMINAL_MESSAGES", "BS_TERMINAL_USERS", "BS_TERMINAL_TEMPLATE", "BS_TERMINAL_USERRIGHTS", "BS_TERMINAL_CYPHCODE", "L_CAPIFIRM", "L_CAPIPERIOD", "L_CAPIWHOUSE", "L_CURRENCYLIST", "L_DAILYEXCHANGES" };
+        public List<string> lMalzeme = new List<string> { "ITEMS", "PRCLIST", "UNITBARCODE", "ITMUNITA", "INVDEF", "UNITSETL", "VARIANT", "BS_FAVORITES" };
         public List<string> lCari = new List<string> { "CLCARD" };
         public List<string> lKartlar = new List<string>();
         public List<string> lKampanya = new List<string> { "CAMPAIGN", "CMPGNLINE" };
@@ -181,6 +181,93 @@ namespace Galravia.Mobile
         public double Lg_Convfact(double convfact1, double convfact2)
         {
             return convfact1 / convfact2;
+        }
+
+        /// <summary>Barkodun malzemesi ve birimi (ITEMREF, UNITLINEREF, VARIANTREF). Terazi barkodunda da aynı arama yapılır.</summary>
+        public DataTable BarcodeControl(string barcode, bool useWithUnitCode)
+        {
+            return GetDataTable("SELECT ITEMREF, UNITLINEREF, VARIANTREF FROM UNITBARCODE WHERE BARCODE=@p1",
+                new SqlCeParameter("@p1", SqlDbType.NVarChar) { Value = barcode });
+        }
+
+        /// <summary>Malzeme kartı; dolu her argüman daraltır: yetkili yetki kodları, özel kod, grup kodu, ek koşul.</summary>
+        public DataTable ItemInfo(string cyphCodes, string speCode, string grpCode, string where, params SqlCeParameter[] parameters)
+        {
+            List<SqlCeParameter> all = new List<SqlCeParameter>(parameters);
+            string sql = "SELECT * FROM ITEMS WHERE " + where;
+            if (cyphCodes.Length != 0)
+                sql += " AND ITEMS.CYPHCODE IN (" + cyphCodes + ")";
+            sql += Narrow(all, "ITEMS.SPECODE", speCode) + Narrow(all, "ITEMS.STGRPCODE", grpCode);
+            return GetDataTable(sql, all.ToArray());
+        }
+
+        private static string Narrow(List<SqlCeParameter> parameters, string column, object value)
+        {
+            if (value == null || value.Equals(string.Empty) || value.Equals(0))
+                return string.Empty;
+            string name = "@n" + parameters.Count;
+            parameters.Add(new SqlCeParameter(name, value));
+            return " AND " + column + "=" + name;
+        }
+
+        private static string NarrowList(List<SqlCeParameter> parameters, string column, string list)
+        {
+            List<string> names = new List<string>();
+            foreach (string part in list.Split(','))
+                if (part.Trim().Length != 0)
+                {
+                    names.Add("@n" + parameters.Count);
+                    parameters.Add(new SqlCeParameter(names[names.Count - 1], Convert.ToInt16(part.Trim())));
+                }
+            return names.Count == 0 ? string.Empty : " AND " + column + " IN (" + string.Join(", ", names.ToArray()) + ")";
+        }
+
+        /// <summary>Birim setinin birimleri, ana birim (LINENR 1) başta.</summary>
+        public DataTable UnitSelect(int unitSetRef)
+        {
+            return GetDataTable("SELECT LOGICALREF, CODE, UNITSETREF, LINENR FROM UNITSETL WHERE UNITSETREF=@p1 ORDER BY LINENR",
+                new SqlCeParameter("@p1", SqlDbType.Int) { Value = unitSetRef });
+        }
+
+        /// <summary>
+        /// Malzemenin fiyat satırları. Dolu her argüman daraltır: birim, alış (1) / satış (2), grup, cari özel kodu,
+        /// öncelik ve sıra listeleri (ör. "1,2"), yetki kodları, cari kodu. Genel fiyatlar (cari, özel kod ve grup boş) başta gelir.
+        /// </summary>
+        public DataTable PriceSelect(int itemRef, int? unitRef, int priceType, int groupRef, string clSpeCode, string priorities, string orders, string cyphCodes, string clientCode)
+        {
+            List<SqlCeParameter> all = new List<SqlCeParameter>();
+            string sql = "SELECT * FROM PRCLIST WHERE CARDREF=" + itemRef + Narrow(all, "UOMREF", unitRef) + Narrow(all, "PTYPE", priceType)
+                + Narrow(all, "GRPREF", groupRef) + Narrow(all, "CLSPECODE", clSpeCode) + NarrowList(all, "PRIORITY", priorities)
+                + NarrowList(all, "ORDNR", orders) + Narrow(all, "CLIENTCODE", clientCode);
+            if (cyphCodes.Length != 0)
+                sql += " AND CYPHCODE IN (" + cyphCodes + ")";
+            return GetDataTable(sql + " ORDER BY CLIENTCODE, CLSPECODE, GRPREF, PRIORITY, ORDNR", all.ToArray());
+        }
+
+        public string GetCurrencyCode(short currency)
+        {
+            return GetDataTable("SELECT CURCODE FROM L_CURRENCYLIST WHERE CURTYPE=@p1",
+                new SqlCeParameter("@p1", SqlDbType.SmallInt) { Value = currency }).Rows[0][0].ToString().Trim();
+        }
+
+        /// <summary>Dövizin verilen güne kadarki son kuru; kur yoksa 0.</summary>
+        public double GetDailyExchanges(short currency, DateTime date)
+        {
+            DataTable dt = GetDataTable("SELECT RATES1 FROM L_DAILYEXCHANGES WHERE CRTYPE=@p1 AND EDATE<=@p2 ORDER BY EDATE DESC",
+                new SqlCeParameter("@p1", SqlDbType.SmallInt) { Value = currency }, new SqlCeParameter("@p2", SqlDbType.DateTime) { Value = date.Date });
+            return dt.Rows.Count == 0 ? 0 : (double)dt.Rows[0][0];
+        }
+
+        /// <summary>Metnin ayraçla bölünmüş index'inci parçası (ör. "1&amp;Merkez", '&amp;', 0 → "1").</summary>
+        public string Parcala(string text, char separator, int index)
+        {
+            return text.Split(separator)[index];
+        }
+
+        /// <summary>Sunucudaki firma veritabanının adı (uzak sorgularda db.dbo. öneki).</summary>
+        public string getFirmDb()
+        {
+            return GetDataTable("SELECT FIRMDB FROM BS_DEFINITION").Rows[0][0].ToString().Trim();
         }
 
         /// <summary>

@@ -2746,6 +2746,16 @@ namespace Galravia.Mobile
 							cekme = true;
 						}
 					}
+					if (dr1["MESSAGE_NUM"].ToString().Trim() == "24")
+					{
+						if (dr1["WORKVALUE"].ToString().Trim().Length != 0)
+							receipprcpriorytnr = dr1["WORKVALUE"].ToString().Trim();
+					}
+					if (dr1["MESSAGE_NUM"].ToString().Trim() == "25")
+					{
+						if (dr1["WORKVALUE"].ToString().Trim().Length != 0)
+							receipprcordernr = dr1["WORKVALUE"].ToString().Trim();
+					}
 					if (dr1["MESSAGE_NUM"].ToString().Trim() == "27")
 					{
 						if (dr1["WORKVALUE"].ToString().Trim().Length != 0)

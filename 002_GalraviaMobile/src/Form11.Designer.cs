@@ -7,8 +7,8 @@ using Microsoft.WindowsCE.Forms;
 
 using Galravia;
 using Galravia.Objects;
-using Galravia.Classes;
 using RFID_UHF_Net;
+using RFIDGalravia;
 using Microsoft.WindowsMobile.Samples.Location;
 
 namespace Galravia.Mobile

@@ -38,7 +38,7 @@ namespace Galravia.Tests
                 try
                 {
                     servis.Calistir("INSERT INTO ANNOUNCE VALUES ('MOBIL01', 'ITEMS', 'READY', 0, 0, 0)");
-                    servis.Calistir("WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 2500) INSERT INTO ITEMS SELECT i, 'M' || i, 'Malzeme ' || i, '2020-01-01 00:00:00' FROM n");
+                    servis.Calistir("WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 2500) INSERT INTO ITEMS (LOGICALREF, CODE, NAME, CHANGEDATE) SELECT i, 'M' || i, 'Malzeme ' || i, '2020-01-01 00:00:00' FROM n");
                     Cihaz.Dongu(form);
                     Assert.Equal(0L, Cihazda("SELECT COUNT(*) FROM ITEMS")[0][0]);
                     Assert.Equal(new object[] { "READY", 2500 }, Cihazda("SELECT STATUS, RECORDCOUNT FROM BS_TERMINAL_MESSAGES WHERE CONTENT='ITEMS'")[0]);
@@ -60,16 +60,16 @@ namespace Galravia.Tests
         [Fact]
         public void DegisiklikAkislari_MalzemeYerineGecer_KampanyaVeRotaSatirlariylaGelir()
         {
-            Cihaz.Hazirla(Eslesmis, "INSERT INTO ITEMS VALUES (1, 'M1', 'Eski')", "INSERT INTO PRCLIST VALUES (9, 1, 10)", "INSERT INTO UNITBARCODE VALUES (1, 1, 'ESKI')");
+            Cihaz.Hazirla(Eslesmis, "INSERT INTO ITEMS (LOGICALREF, CODE, NAME) VALUES (1, 'M1', 'Eski')", "INSERT INTO PRCLIST (LOGICALREF, CARDREF, PRICE) VALUES (9, 1, 10)", "INSERT INTO UNITBARCODE (ITEMREF, UNITLINEREF, BARCODE) VALUES (1, 1, 'ESKI')");
             using (Servis servis = new Servis())
             {
                 Form1 form = GirisYapilmis("ADMIN", "ADMIN");
                 try
                 {
                     string simdi = DateTime.Now.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss");
-                    servis.Calistir("INSERT INTO ITEMS VALUES (1, 'M1', 'Yeni', '" + simdi + "'), (2, 'M2', 'Eski değişiklik', '1960-01-01 00:00:00')");
-                    servis.Calistir("INSERT INTO PRCLIST VALUES (10, 1, 12.5, NULL), (11, 1, 20, NULL)");
-                    servis.Calistir("INSERT INTO UNITBARCODE VALUES (1, 1, '8690001', NULL)");
+                    servis.Calistir("INSERT INTO ITEMS (LOGICALREF, CODE, NAME, CHANGEDATE) VALUES (1, 'M1', 'Yeni', '" + simdi + "'), (2, 'M2', 'Eski değişiklik', '1960-01-01 00:00:00')");
+                    servis.Calistir("INSERT INTO PRCLIST (LOGICALREF, CARDREF, PRICE) VALUES (10, 1, 12.5), (11, 1, 20)");
+                    servis.Calistir("INSERT INTO UNITBARCODE (ITEMREF, UNITLINEREF, BARCODE) VALUES (1, 1, '8690001')");
                     servis.Calistir("INSERT INTO ITMUNITA VALUES (1, 1, 1, 1, 1, NULL), (1, 2, 2, 12, 1, NULL)");
                     servis.Calistir("INSERT INTO INVDEF VALUES (1, 0, 40, NULL)");
                     servis.Calistir("INSERT INTO CAMPAIGN VALUES (3, 'K1', '" + simdi + "')");
@@ -78,9 +78,9 @@ namespace Galravia.Tests
                     servis.Calistir("INSERT INTO ROUTETRS VALUES (40, 4, 8, NULL)");
                     Cihaz.Dongu(form);
 
-                    Assert.Equal(new[] { new object[] { 1, "M1", "Yeni" } }, Cihazda("SELECT * FROM ITEMS"));
-                    Assert.Equal(new[] { new object[] { 10, 1, 12.5 }, new object[] { 11, 1, 20.0 } }, Cihazda("SELECT * FROM PRCLIST ORDER BY LOGICALREF"));
-                    Assert.Equal(new[] { new object[] { 1, 1, "8690001" } }, Cihazda("SELECT * FROM UNITBARCODE"));
+                    Assert.Equal(new[] { new object[] { 1, "M1", "Yeni" } }, Cihazda("SELECT LOGICALREF, CODE, NAME FROM ITEMS"));
+                    Assert.Equal(new[] { new object[] { 10, 1, 12.5 }, new object[] { 11, 1, 20.0 } }, Cihazda("SELECT LOGICALREF, CARDREF, PRICE FROM PRCLIST ORDER BY LOGICALREF"));
+                    Assert.Equal(new[] { new object[] { 1, 1, "8690001" } }, Cihazda("SELECT ITEMREF, UNITLINEREF, BARCODE FROM UNITBARCODE"));
                     Assert.Equal(2, Cihazda("SELECT * FROM ITMUNITA").Length);
                     Assert.Equal(new[] { new object[] { 1, (short)0, 40.0 } }, Cihazda("SELECT * FROM INVDEF"));
                     Assert.Equal(new[] { 30, 31 }, Cihazda("SELECT LOGICALREF FROM CMPGNLINE WHERE CAMPCARDREF=3 ORDER BY LOGICALREF").Select(r => (int)r[0]));
@@ -138,14 +138,14 @@ namespace Galravia.Tests
                 {
                     dosya.Open();
                     new System.Data.SqlServerCe.SqlCeCommand(File.ReadAllText(Path.Combine(Cihaz.Klasor, "../../../../002_GalraviaMobile/Galravia.Mobile.sql")) +
-                        "INSERT INTO ITEMS VALUES (99, 'TAM', 'Tam aktarım');", dosya).ExecuteNonQuery();
+                        "INSERT INTO ITEMS (LOGICALREF, CODE, NAME) VALUES (99, 'TAM', 'Tam aktarım');", dosya).ExecuteNonQuery();
                 }
                 Form1 form = GirisYapilmis("SATIS", "1234");
                 try
                 {
                     servis.Calistir("INSERT INTO ANNOUNCE VALUES ('MOBIL01', 'FULLTABLES', 'READY', 7, 1, 1)");
                     Cihaz.Dongu(form);
-                    Assert.Equal(new[] { new object[] { 99, "TAM", "Tam aktarım" } }, Cihazda("SELECT * FROM ITEMS"));
+                    Assert.Equal(new[] { new object[] { 99, "TAM", "Tam aktarım" } }, Cihazda("SELECT LOGICALREF, CODE, NAME FROM ITEMS"));
                     Assert.Equal(new object[] { 7, "MOBIL01" }, Cihazda("SELECT MOBILENR, MACADDRS FROM BS_DEFINITION")[0]);
                     Assert.Equal("ADMIN", Form1.userInfo.Code);
                     Assert.Equal("RECEIPT", servis.Oku("SELECT STATUS FROM ANNOUNCE").Rows[0][0]);
@@ -163,8 +163,8 @@ namespace Galravia.Tests
             Cihaz.Hazirla(Eslesmis);
             using (Servis servis = new Servis())
             {
-                servis.Calistir("INSERT INTO ITEMS VALUES (1, 'M1', 'Bir', NULL), (2, 'M2', 'İki', NULL), (3, 'M3', 'Üç', NULL)");
-                servis.Calistir("INSERT INTO PRCLIST VALUES (10, 2, 7.5, '2026-05-04 00:00:00')");
+                servis.Calistir("INSERT INTO ITEMS (LOGICALREF, CODE, NAME) VALUES (1, 'M1', 'Bir'), (2, 'M2', 'İki'), (3, 'M3', 'Üç')");
+                servis.Calistir("INSERT INTO PRCLIST (LOGICALREF, CARDREF, PRICE, CHANGEDATE) VALUES (10, 2, 7.5, '2026-05-04 00:00:00')");
                 Form1 form = Cihaz.Baslat();
                 try
                 {
