@@ -11,6 +11,7 @@ namespace Galravia.Tests
     /// <summary>Test için boş bir loopback portunda başlatılan nesne servisi; cihaz ayarı ona yönlendirilir.</summary>
     internal sealed class Servis : IDisposable
     {
+        public readonly string Adres;
         public readonly string Klasor = Path.Combine(Path.GetTempPath(), "galravia-servis-" + Guid.NewGuid().ToString("N"));
         private readonly ObjectService.ObjectService hizmet;
         private readonly SqlCeConnection veri;
@@ -26,7 +27,8 @@ namespace Galravia.Tests
             hizmet.Start();
             veri = new SqlCeConnection("Data Source=" + Path.Combine(Klasor, "servis.db"));
             veri.Open();
-            Cihaz.Ayar("ISSIP", "127.0.0.1:" + port);
+            Adres = "127.0.0.1:" + port;
+            Cihaz.Ayar("ISSIP", Adres);
             Cihaz.Ayar("MACHINEMAC", "MOBIL01");
         }
 
