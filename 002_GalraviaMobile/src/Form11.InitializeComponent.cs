@@ -967,6 +967,7 @@ namespace Galravia.Mobile
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ClientSize = new System.Drawing.Size(240, 294);
+            this.Font = new System.Drawing.Font("Tahoma", 7F, System.Drawing.FontStyle.Regular);
             this.Controls.Add(this.slpanel);
             this.Controls.Add(this.msgpanel);
             this.Controls.Add(this.Indpanel);
