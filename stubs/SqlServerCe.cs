@@ -67,6 +67,8 @@ namespace System.Data.SqlServerCe
         private static readonly Regex NoLock = new Regex(@"\s+WITH\s*\(\s*NOLOCK\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex DeleteWithoutFrom = new Regex(@"^\s*DELETE\s+(?!FROM\b)", RegexOptions.IgnoreCase);
         private static readonly Regex InsertWithoutInto = new Regex(@"^\s*INSERT\s+(?!INTO\b)", RegexOptions.IgnoreCase);
+        private static readonly Regex ConvertToText = new Regex(@"CONVERT\s*\(\s*NVARCHAR\s*(\(\s*\d+\s*\))?\s*,\s*([^()]+)\)", RegexOptions.IgnoreCase);
+        private static readonly Regex JoinStrings = new Regex(@"(?<='|\))\s*\+\s*(?=')|(?<=')\s*\+\s*(?=\w)");
 
         public SqlCeCommand(string commandText, SqlCeConnection connection) : this(commandText, connection, null) { }
 
@@ -90,6 +92,7 @@ namespace System.Data.SqlServerCe
         {
             sql = NoLock.Replace(sql, "");
             sql = DeleteWithoutFrom.Replace(sql, "DELETE FROM ");
+            sql = JoinStrings.Replace(ConvertToText.Replace(sql, "CAST($2 AS TEXT)"), " || ");
             return InsertWithoutInto.Replace(sql, "INSERT INTO ");
         }
 

@@ -18,10 +18,10 @@ namespace Galravia.Mobile
         public string Firmdnmnr = "0";
         public int Mobilenr = 0;
 
-        public List<string> lSistem = new List<string> { "BS_DEFINITION", "BS_TERMINAL_VER", "BS_TERMINAL_WORKINFO", "BS_TERMINAL_LANG", "BS_TERMINAL_MESSAGES", "BS_TERMINAL_USERS", "BS_TERMINAL_TEMPLATE", "BS_TERMINAL_USERRIGHTS", "BS_TERMINAL_CYPHCODE", "L_CAPIFIRM", "L_CAPIPERIOD", "L_CAPIWHOUSE", "L_CURRENCYLIST", "L_DAILYEXCHANGES" };
+        public List<string> lSistem = new List<string> { "BS_DEFINITION", "BS_TERMINAL_VER", "BS_TERMINAL_WORKINFO", "BS_TERMINAL_LANG", "BS_TERMINAL_MESSAGES", "BS_TERMINAL_USERS", "BS_TERMINAL_TEMPLATE", "BS_TERMINAL_USERRIGHTS", "BS_TERMINAL_CYPHCODE", "L_CAPIFIRM", "L_CAPIPERIOD", "L_CAPIWHOUSE", "L_CURRENCYLIST", "L_DAILYEXCHANGES", "BS_TERMINAL_PRINTDEF", "BS_TERMINAL_FORMHEAD", "BS_TERMINAL_FORMLINE" };
         public List<string> lMalzeme = new List<string> { "ITEMS", "PRCLIST", "UNITBARCODE", "ITMUNITA", "INVDEF", "UNITSETL", "VARIANT", "BS_FAVORITES" };
         public List<string> lCari = new List<string> { "CLCARD" };
-        public List<string> lKartlar = new List<string>();
+        public List<string> lKartlar = new List<string> { "PAYPLANS", "KSCARD", "BANKACC" };
         public List<string> lKampanya = new List<string> { "CAMPAIGN", "CMPGNLINE" };
         public List<string> lRoute = new List<string> { "ROUTE", "ROUTETRS" };
         public List<string> lNews = new List<string> { "BS_TERMINAL_NEWS" };
@@ -268,6 +268,12 @@ namespace Galravia.Mobile
         public string getFirmDb()
         {
             return GetDataTable("SELECT FIRMDB FROM BS_DEFINITION").Rows[0][0].ToString().Trim();
+        }
+
+        /// <summary>Belgenin saklanan saati (gece yarısından beri geçen saniye) HH:mm olarak.</summary>
+        public string TimeCalc(int time)
+        {
+            return TimeSpan.FromSeconds(time).ToString(@"hh\:mm");
         }
 
         /// <summary>

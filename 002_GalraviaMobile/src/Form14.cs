@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Bornander.UI.WindowsMobile;
 using System.Data;
 
 namespace Galravia.Mobile

@@ -20,7 +20,7 @@ namespace Galravia.Tests
             "INSERT INTO UNITBARCODE VALUES (1, 1, 0, '8690001000013'), (1, 2, 0, '8690001000020'), (1, 1, 0, '2700001'), (2, 1, 0, '8690002000012'), (3, 1, 0, '8690003000011')",
             "INSERT INTO PRCLIST VALUES (1, 1, 1, 2, 10, 0, 0, '', '', 0, 1, 1, ''), (2, 1, 1, 2, 11, 0, 0, 'C1', '', 0, 0, 0, ''), (3, 1, 1, 2, 12, 0, 0, '', 'OZEL', 0, 0, 0, ''), (4, 1, 1, 2, 13, 0, 0, '', '', 5, 0, 0, ''), (5, 1, 2, 2, 2, 0, 0, '', '', 0, 0, 0, '')",
             "INSERT INTO GNTOTST VALUES (0, 1, 40, 0, 0)",
-            "INSERT INTO CLCARD VALUES (1, 'C1', 'Cari 1', 'OZEL'), (2, 'C2', 'Cari 2', 'OZEL')",
+            "INSERT INTO CLCARD (LOGICALREF, CODE, DEFINITION_, SPECODE) VALUES (1, 'C1', 'Cari 1', 'OZEL'), (2, 'C2', 'Cari 2', 'OZEL')",
             "INSERT INTO VARIANT VALUES (7, 3, 'V1', 'Kırmızı')",
         };
 
