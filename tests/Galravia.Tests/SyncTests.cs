@@ -100,10 +100,10 @@ namespace Galravia.Tests
             List<string> belgeler = new List<string> { Eslesmis };
             foreach (int r in new[] { 5, 6, 7 })
                 belgeler.AddRange(new[] {
-                    string.Format("INSERT INTO INVOICE VALUES ({0})", r),
-                    string.Format("INSERT INTO STFICHE VALUES ({0}, {1}, 8)", r + 100, r),
+                    string.Format("INSERT INTO INVOICE (LOGICALREF, TRCODE, DATE_) VALUES ({0}, 8, '2026-03-05 00:00:00')", r),
+                    string.Format("INSERT INTO STFICHE (LOGICALREF, INVOICEREF, TRCODE, DATE_) VALUES ({0}, {1}, 8, '2026-03-05 00:00:00')", r + 100, r),
                     string.Format("INSERT INTO STLINE (LOGICALREF, STFICHEREF, INVOICEREF, INVOICELNNO, STOCKREF, AMOUNT) VALUES ({0}, {1}, {2}, 1, 3, 2)", r + 200, r + 100, r),
-                    string.Format("INSERT INTO CLFLINE VALUES ({0}, {1}, 4)", r + 300, r),
+                    string.Format("INSERT INTO CLFLINE (LOGICALREF, SOURCEFREF, MODULENR) VALUES ({0}, {1}, 4)", r + 300, r),
                     string.Format("INSERT INTO PAYTRANS VALUES ({0}, {1}, 4)", r + 400, r) });
             belgeler.Add("INSERT INTO BS_TRANSFER VALUES (1, 5, 'INVOICE', 0), (2, 6, 'INVOICE', 0), (3, 7, 'INVOICE', -1)");
             Cihaz.Hazirla(belgeler.ToArray());
