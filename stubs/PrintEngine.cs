@@ -49,7 +49,7 @@ namespace CFPrinting
         public void Print()
         {
             string file = Path.Combine(Path.GetDirectoryName(typeof(SmartDevicePrintEngine).Assembly.Location), Port);
-            File.AppendAllText(file, PageText() + "\f\n", Encoding.UTF8);
+            File.AppendAllText(file, PageText() + "\f\n", new UTF8Encoding(false));
         }
 
         public void NewPage()
