@@ -42,10 +42,12 @@ namespace Galravia.Mobile
         private DataTable SeriLot = new DataTable("SeriLot");
         private DataTable SeriLotError = new DataTable("SeriLotError");
         private DataTable VaryantError = new DataTable("VaryantError");
+        private BaseForm duzen;
 
         public Form11()
         {
             InitializeComponent();
+            duzen = new BaseForm(this);
             StLine.Columns.Add("Tür", typeof(string));
             StLine.Columns.Add("Kodu", typeof(string));
             StLine.Columns.Add("Açıklama", typeof(string));
@@ -216,7 +218,7 @@ namespace Galravia.Mobile
 
         private TextBox IndirimKutusu(string ad)
         {
-            return new BaseForm(this).PlainControls.OfType<TextBox>().First(t => t.Name == ad);
+            return duzen.PlainControls.OfType<TextBox>().First(t => t.Name == ad);
         }
 
         /// <summary>İndirim kutusunun değeri; boşsa 0.</summary>

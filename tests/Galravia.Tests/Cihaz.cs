@@ -22,6 +22,7 @@ namespace Galravia.Tests
         public static readonly Queue<string[]> Girisler = new Queue<string[]>();
         public static DialogResult Cevap = DialogResult.Yes;
         public static Action<Form> Modul;
+        private static readonly FieldInfo Devam = typeof(Form1).GetField("th1Continue", BindingFlags.NonPublic | BindingFlags.Instance);
         private static readonly HashSet<Form> islenen = new HashSet<Form>();
         private static Timer zamanlayici;
 
@@ -54,6 +55,12 @@ namespace Galravia.Tests
             Modul = null;
         }
 
+        /// <summary>Cihaz veritabanında sorgunun satırları.</summary>
+        public static object[][] Satirlar(string sql)
+        {
+            return Form1.mydll.GetDataTable(sql).Rows.Cast<System.Data.DataRow>().Select(r => r.ItemArray).ToArray();
+        }
+
         public static void Ayar(string ad, string deger)
         {
             CERegister.RegSetStringValue(RegRoot.HKEY_CURRENT_USER, "pocketpc\\CERegistry\\" + ad, "StringValue", deger);
@@ -63,7 +70,7 @@ namespace Galravia.Tests
         public static Form1 Baslat()
         {
             Form1 form = new Form1();
-            typeof(Form1).GetField("th1Continue", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, false);
+            Devam.SetValue(form, false);
             form.Show();
             Bekle(() => false, 200);
             return form;
@@ -74,16 +81,15 @@ namespace Galravia.Tests
         {
             Label durum = Bul<Label>(form, "label1");
             durum.Text = "";
-            FieldInfo devam = typeof(Form1).GetField("th1Continue", BindingFlags.NonPublic | BindingFlags.Instance);
-            devam.SetValue(form, true);
+            Devam.SetValue(form, true);
             new System.Threading.Thread(() => typeof(Form1).GetMethod("RemoteProseding", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null)) { IsBackground = true }.Start();
             Bekle(() => durum.Text != "", 30000);
-            devam.SetValue(form, false);
+            Devam.SetValue(form, false);
         }
 
         public static void Kapat(Form1 form)
         {
-            typeof(Form1).GetField("th1Continue", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, false);
+            Devam.SetValue(form, false);
             if (!form.IsDisposed)
                 form.Close();
             Application.DoEvents();

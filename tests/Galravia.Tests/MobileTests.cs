@@ -18,11 +18,6 @@ namespace Galravia.Tests
             return Form1.mydll.MessageShow(no, "1");
         }
 
-        private static List<object[]> Satirlar(string sql)
-        {
-            return Form1.mydll.GetDataTable(sql).Rows.Cast<DataRow>().Select(r => r.ItemArray).ToList();
-        }
-
         [Fact]
         public void Baslangic_AktivasyonReddedilir_MenuVeritabanindanKurulur()
         {
@@ -176,11 +171,11 @@ namespace Galravia.Tests
                 Cihaz.Bul<TabControl>(form, "tabControl1").SelectedIndex = 1;
                 Assert.Equal(new object[] { "Kullanıcı Şablonları", true, false, false, true }, ((DataTable)yetkiler.DataSource).Rows[23].ItemArray);
 
-                List<object[]> once = Satirlar("SELECT * FROM BS_TERMINAL_TEMPLATE ORDER BY LOGICALREF");
+                object[][] once = Cihaz.Satirlar("SELECT * FROM BS_TERMINAL_TEMPLATE ORDER BY LOGICALREF");
                 form.Controls.OfType<ToolBar>().Single().Buttons[0].DropDownMenu.MenuItems[0].PerformClick();
                 Form1.mydll.PutDataTable("DELETE FROM BS_TERMINAL_TEMPLATE");
                 form.Controls.OfType<ToolBar>().Single().Buttons[0].DropDownMenu.MenuItems[1].PerformClick();
-                Assert.Equal(once, Satirlar("SELECT * FROM BS_TERMINAL_TEMPLATE ORDER BY LOGICALREF"));
+                Assert.Equal(once, Cihaz.Satirlar("SELECT * FROM BS_TERMINAL_TEMPLATE ORDER BY LOGICALREF"));
                 Assert.Equal(new[] { "Kayıt Tamam.", "Dosyadan okuma işlemi tamamlandı. " }, Cihaz.Mesajlar);
             }
             finally
@@ -199,7 +194,7 @@ namespace Galravia.Tests
             {
                 Cihaz.Sec(form, "Veri Aktarımı Dışarı");
                 Assert.Equal(Mesaj(27), Cihaz.Mesajlar.Last());
-                Assert.Equal(new[] { 0, 3 }, Satirlar("SELECT STATUS FROM BS_TRANSFER ORDER BY ID").Select(r => Convert.ToInt32(r[0])));
+                Assert.Equal(new[] { 0, 3 }, Cihaz.Satirlar("SELECT STATUS FROM BS_TRANSFER ORDER BY ID").Select(r => Convert.ToInt32(r[0])));
 
                 Cihaz.Cevap = DialogResult.No;
                 Cihaz.Sec(form, "Programdan Çıkış");
@@ -222,16 +217,16 @@ namespace Galravia.Tests
         {
             Cihaz.Hazirla("INSERT INTO STLINE (LOGICALREF, STFICHEREF, STOCKREF, SOURCEINDEX, IOCODE, AMOUNT, UINFO1, UINFO2) VALUES (1, 3, 7, 1, 1, 2, 12, 1)");
             var cnn = Form1.mydll.GetConnection();
-            Func<List<object[]>> stok = () => Satirlar("SELECT INVENNO, ONHAND FROM GNTOTST WHERE STOCKREF=7 ORDER BY INVENNO");
+            Func<object[][]> stok = () => Cihaz.Satirlar("SELECT INVENNO, ONHAND FROM GNTOTST WHERE STOCKREF=7 ORDER BY INVENNO");
             Form1.Update_ClTrans(5, 0, 100, 0, 0, cnn, null);
             Form1.Update_SlTrans(7, 1, 1, 10, 0, 1, 4, cnn, null);
-            Assert.Empty(Satirlar("SELECT * FROM GNTOTCL"));
+            Assert.Empty(Cihaz.Satirlar("SELECT * FROM GNTOTCL"));
             Assert.Empty(stok());
 
             Form1.OfforOnSum = true;
             Form1.Update_ClTrans(5, 0, 100, 0, 0, cnn, null);
             Form1.Update_ClTrans(5, 1, 30, 0, 0, cnn, null);
-            Assert.Equal(new[] { new object[] { 100.0, 30.0 } }, Satirlar("SELECT DEBIT, CREDIT FROM GNTOTCL WHERE CARDREF=5 AND TOTTYP=1"));
+            Assert.Equal(new[] { new object[] { 100.0, 30.0 } }, Cihaz.Satirlar("SELECT DEBIT, CREDIT FROM GNTOTCL WHERE CARDREF=5 AND TOTTYP=1"));
 
             Form1.Update_SlTrans(7, 1, 1, 10, 0, 1, 4, cnn, null);
             Form1.Update_SlTrans(7, 1, 1, 10, 0, 61, 4, cnn, null);

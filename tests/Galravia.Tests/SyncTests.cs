@@ -14,11 +14,6 @@ namespace Galravia.Tests
     {
         private const string Eslesmis = "UPDATE BS_DEFINITION SET MACADDRS='MOBIL01'";
 
-        private static object[][] Cihazda(string sql)
-        {
-            return Form1.mydll.GetDataTable(sql).Rows.Cast<DataRow>().Select(r => r.ItemArray).ToArray();
-        }
-
         private static Form1 GirisYapilmis(string kullanici, string sifre)
         {
             Cihaz.Girisler.Enqueue(new[] { kullanici, sifre });
@@ -40,14 +35,14 @@ namespace Galravia.Tests
                     servis.Calistir("INSERT INTO ANNOUNCE VALUES ('MOBIL01', 'ITEMS', 'READY', 0, 0, 0)");
                     servis.Calistir("WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 2500) INSERT INTO ITEMS (LOGICALREF, CODE, NAME, CHANGEDATE) SELECT i, 'M' || i, 'Malzeme ' || i, '2020-01-01 00:00:00' FROM n");
                     Cihaz.Dongu(form);
-                    Assert.Equal(0L, Cihazda("SELECT COUNT(*) FROM ITEMS")[0][0]);
-                    Assert.Equal(new object[] { "READY", 2500 }, Cihazda("SELECT STATUS, RECORDCOUNT FROM BS_TERMINAL_MESSAGES WHERE CONTENT='ITEMS'")[0]);
+                    Assert.Equal(0L, Cihaz.Satirlar("SELECT COUNT(*) FROM ITEMS")[0][0]);
+                    Assert.Equal(new object[] { "READY", 2500 }, Cihaz.Satirlar("SELECT STATUS, RECORDCOUNT FROM BS_TERMINAL_MESSAGES WHERE CONTENT='ITEMS'")[0]);
 
                     Cihaz.Sec(form, "Veri Aktarımı İçeri");
                     Assert.Equal(Form1.mydll.MessageShow(30, "1"), Cihaz.Mesajlar.Last());
                     Cihaz.Dongu(form);
-                    Assert.Equal(new object[] { 2500L, 2500L, 1L, 2500L }, Cihazda("SELECT COUNT(*), COUNT(DISTINCT LOGICALREF), MIN(LOGICALREF), MAX(LOGICALREF) FROM ITEMS")[0]);
-                    Assert.Equal("RECEIPT", Cihazda("SELECT STATUS FROM BS_TERMINAL_MESSAGES WHERE CONTENT='ITEMS'")[0][0]);
+                    Assert.Equal(new object[] { 2500L, 2500L, 1L, 2500L }, Cihaz.Satirlar("SELECT COUNT(*), COUNT(DISTINCT LOGICALREF), MIN(LOGICALREF), MAX(LOGICALREF) FROM ITEMS")[0]);
+                    Assert.Equal("RECEIPT", Cihaz.Satirlar("SELECT STATUS FROM BS_TERMINAL_MESSAGES WHERE CONTENT='ITEMS'")[0][0]);
                     Assert.Equal("RECEIPT", servis.Oku("SELECT STATUS FROM ANNOUNCE").Rows[0][0]);
                 }
                 finally
@@ -78,14 +73,14 @@ namespace Galravia.Tests
                     servis.Calistir("INSERT INTO ROUTETRS VALUES (40, 4, 8, NULL)");
                     Cihaz.Dongu(form);
 
-                    Assert.Equal(new[] { new object[] { 1, "M1", "Yeni" } }, Cihazda("SELECT LOGICALREF, CODE, NAME FROM ITEMS"));
-                    Assert.Equal(new[] { new object[] { 10, 1, 12.5 }, new object[] { 11, 1, 20.0 } }, Cihazda("SELECT LOGICALREF, CARDREF, PRICE FROM PRCLIST ORDER BY LOGICALREF"));
-                    Assert.Equal(new[] { new object[] { 1, 1, "8690001" } }, Cihazda("SELECT ITEMREF, UNITLINEREF, BARCODE FROM UNITBARCODE"));
-                    Assert.Equal(2, Cihazda("SELECT * FROM ITMUNITA").Length);
-                    Assert.Equal(new[] { new object[] { 1, (short)0, 40.0 } }, Cihazda("SELECT * FROM INVDEF"));
-                    Assert.Equal(new[] { 30, 31 }, Cihazda("SELECT LOGICALREF FROM CMPGNLINE WHERE CAMPCARDREF=3 ORDER BY LOGICALREF").Select(r => (int)r[0]));
-                    Assert.Equal(new[] { new object[] { 40, 4, 8 } }, Cihazda("SELECT * FROM ROUTETRS"));
-                    Assert.True((DateTime)Cihazda("SELECT DATE_ FROM BS_TERMINAL_MESSAGES WHERE CONTENT='_ITEMS'")[0][0] > DateTime.Now.AddMinutes(-1));
+                    Assert.Equal(new[] { new object[] { 1, "M1", "Yeni" } }, Cihaz.Satirlar("SELECT LOGICALREF, CODE, NAME FROM ITEMS"));
+                    Assert.Equal(new[] { new object[] { 10, 1, 12.5 }, new object[] { 11, 1, 20.0 } }, Cihaz.Satirlar("SELECT LOGICALREF, CARDREF, PRICE FROM PRCLIST ORDER BY LOGICALREF"));
+                    Assert.Equal(new[] { new object[] { 1, 1, "8690001" } }, Cihaz.Satirlar("SELECT ITEMREF, UNITLINEREF, BARCODE FROM UNITBARCODE"));
+                    Assert.Equal(2, Cihaz.Satirlar("SELECT * FROM ITMUNITA").Length);
+                    Assert.Equal(new[] { new object[] { 1, (short)0, 40.0 } }, Cihaz.Satirlar("SELECT * FROM INVDEF"));
+                    Assert.Equal(new[] { 30, 31 }, Cihaz.Satirlar("SELECT LOGICALREF FROM CMPGNLINE WHERE CAMPCARDREF=3 ORDER BY LOGICALREF").Select(r => (int)r[0]));
+                    Assert.Equal(new[] { new object[] { 40, 4, 8 } }, Cihaz.Satirlar("SELECT * FROM ROUTETRS"));
+                    Assert.True((DateTime)Cihaz.Satirlar("SELECT DATE_ FROM BS_TERMINAL_MESSAGES WHERE CONTENT='_ITEMS'")[0][0] > DateTime.Now.AddMinutes(-1));
                 }
                 finally
                 {
@@ -114,7 +109,7 @@ namespace Galravia.Tests
                 try
                 {
                     Cihaz.Dongu(form);
-                    Assert.Equal(new[] { 3, 2, -1 }, Cihazda("SELECT STATUS FROM BS_TRANSFER ORDER BY ID").Select(r => (int)r[0]));
+                    Assert.Equal(new[] { 3, 2, -1 }, Cihaz.Satirlar("SELECT STATUS FROM BS_TRANSFER ORDER BY ID").Select(r => (int)r[0]));
                     DataTable alinan = servis.Oku("SELECT BODY FROM DOCUMENTS WHERE LOGICALREF=5");
                     Newtonsoft.Json.Linq.JObject belge = Newtonsoft.Json.Linq.JObject.Parse((string)alinan.Rows[0][0]);
                     Assert.Equal("MOBIL01", (string)belge["MACHINE_ID"]);
@@ -145,8 +140,8 @@ namespace Galravia.Tests
                 {
                     servis.Calistir("INSERT INTO ANNOUNCE VALUES ('MOBIL01', 'FULLTABLES', 'READY', 7, 1, 1)");
                     Cihaz.Dongu(form);
-                    Assert.Equal(new[] { new object[] { 99, "TAM", "Tam aktarım" } }, Cihazda("SELECT LOGICALREF, CODE, NAME FROM ITEMS"));
-                    Assert.Equal(new object[] { 7, "MOBIL01" }, Cihazda("SELECT MOBILENR, MACADDRS FROM BS_DEFINITION")[0]);
+                    Assert.Equal(new[] { new object[] { 99, "TAM", "Tam aktarım" } }, Cihaz.Satirlar("SELECT LOGICALREF, CODE, NAME FROM ITEMS"));
+                    Assert.Equal(new object[] { 7, "MOBIL01" }, Cihaz.Satirlar("SELECT MOBILENR, MACADDRS FROM BS_DEFINITION")[0]);
                     Assert.Equal("ADMIN", Form1.userInfo.Code);
                     Assert.Equal("RECEIPT", servis.Oku("SELECT STATUS FROM ANNOUNCE").Rows[0][0]);
                 }
@@ -172,7 +167,7 @@ namespace Galravia.Tests
                     for (int i = 0; i < 2; i++)
                     {
                         Assert.True(Form1.RemoteRdaQueryCheck(sorgu, "TMPSORGU"));
-                        Assert.Equal(new[] { new object[] { "M2", "İki", 7.5, new DateTime(2026, 5, 4) } }, Cihazda("SELECT * FROM TMPSORGU"));
+                        Assert.Equal(new[] { new object[] { "M2", "İki", 7.5, new DateTime(2026, 5, 4) } }, Cihaz.Satirlar("SELECT * FROM TMPSORGU"));
                     }
                 }
                 finally
