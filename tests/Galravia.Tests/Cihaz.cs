@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using System.Data.SqlServerCe;
 using Galravia.Mobile;
@@ -23,15 +24,32 @@ namespace Galravia.Tests
         public static DialogResult Cevap = DialogResult.Yes;
         public static Action<Form> Modul;
         private static readonly FieldInfo Devam = typeof(Form1).GetField("th1Continue", BindingFlags.NonPublic | BindingFlags.Instance);
+        private static readonly FieldInfo Tazele = typeof(Form1).GetField("tazele", BindingFlags.NonPublic | BindingFlags.Instance);
+        private static readonly List<Thread> isler = new List<Thread>();
+        private static int baslayan;
+        private static Thread ekran;
+        /// <summary>
+        /// İzlenen bir işlemin başlattığı her iş parçacığı (havuzunkiler dışında), çalışmaya başlarken kendini isler'e yazar.
+        /// Formun kendi iş parçacığı, başkasının Invoke ile gönderdiği işi çalıştırırken de buraya gelir; o sayılmaz.
+        /// </summary>
+        private static readonly AsyncLocal<bool> izle = new AsyncLocal<bool>(d =>
+        {
+            if (d.ThreadContextChanged && d.CurrentValue && !Thread.CurrentThread.IsThreadPoolThread && Thread.CurrentThread != ekran)
+                lock (isler)
+                {
+                    isler.Add(Thread.CurrentThread);
+                    baslayan++;
+                }
+        });
         private static readonly HashSet<Form> islenen = new HashSet<Form>();
-        private static Timer zamanlayici;
+        private static System.Windows.Forms.Timer zamanlayici;
 
         public static void Hazirla(params string[] sql)
         {
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
             if (zamanlayici == null)
             {
-                zamanlayici = new Timer { Interval = 50 };
+                zamanlayici = new System.Windows.Forms.Timer { Interval = 50 };
                 zamanlayici.Tick += Bak;
                 zamanlayici.Start();
             }
@@ -71,8 +89,12 @@ namespace Galravia.Tests
         {
             Form1 form = new Form1();
             Devam.SetValue(form, false);
-            form.Show();
-            Bekle(() => false, 200);
+            int once = baslayan;
+            Izle(form.Show);
+            // Form1_Load açılışı tamamlayınca (tazele) aktarım iş parçacığını başlatır; th1Continue false olduğundan o hemen biter.
+            if ((bool)Tazele.GetValue(form))
+                Bekle(() => baslayan > once);
+            Bitir();
             return form;
         }
 
@@ -82,14 +104,67 @@ namespace Galravia.Tests
             Label durum = Bul<Label>(form, "label1");
             durum.Text = "";
             Devam.SetValue(form, true);
-            new System.Threading.Thread(() => typeof(Form1).GetMethod("RemoteProseding", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null)) { IsBackground = true }.Start();
-            Bekle(() => durum.Text != "", 30000);
+            Exception hata = null;
+            Thread tur = new Thread(() =>
+            {
+                try
+                {
+                    typeof(Form1).GetMethod("RemoteProseding", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+                }
+                catch (TargetInvocationException e)
+                {
+                    hata = e.InnerException;
+                }
+            });
+            tur.Start();
+            Bekle(() => durum.Text != "" || !tur.IsAlive);
+            // Tur bitti: döngü 15 sn uykudayken uyandırılır ve RemoteProseding ThreadInterruptedException ile çıkar.
             Devam.SetValue(form, false);
+            tur.Interrupt();
+            Bekle(() => !tur.IsAlive);
+            if (hata != null && !(hata is ThreadInterruptedException))
+                throw new Exception("RemoteProseding", hata);
+        }
+
+        /// <summary>İzlenen işlemin (formun açılışı, menü seçimi) başlattığı iş parçacıkları kaydedilir; Bitir onları bekler.</summary>
+        public static void Izle(Action islem)
+        {
+            ekran = Thread.CurrentThread;
+            izle.Value = true;
+            try
+            {
+                islem();
+            }
+            finally
+            {
+                izle.Value = false;
+            }
+        }
+
+        /// <summary>
+        /// İzlenen işlemlerin başlattığı iş parçacıklarının hepsi bitene kadar pencere mesajlarını işleyerek bekler.
+        /// Çalışma ortamının kendine ad veren iş parçacıkları (Timer-Scheduler gibi, hiç bitmez) programın değildir.
+        /// </summary>
+        public static void Bitir()
+        {
+            while (true)
+            {
+                Thread is1;
+                lock (isler)
+                {
+                    if (isler.Count == 0)
+                        return;
+                    is1 = isler[0];
+                    isler.RemoveAt(0);
+                }
+                Bekle(() => !is1.IsAlive || is1.Name != null);
+            }
         }
 
         public static void Kapat(Form1 form)
         {
             Devam.SetValue(form, false);
+            Bitir();
             if (!form.IsDisposed)
                 form.Close();
             Application.DoEvents();
@@ -105,7 +180,7 @@ namespace Galravia.Tests
         {
             TreeView agac = Bul<TreeView>(form, "treeView1");
             agac.SelectedNode = null;
-            agac.SelectedNode = Dugumler(agac.Nodes).First(n => n.Text == metin);
+            Izle(() => agac.SelectedNode = Dugumler(agac.Nodes).First(n => n.Text == metin));
         }
 
         public static IEnumerable<TreeNode> Dugumler(TreeNodeCollection nodes)
@@ -118,13 +193,14 @@ namespace Galravia.Tests
             }
         }
 
-        public static void Bekle(Func<bool> kosul, int milisaniye)
+        /// <summary>Koşul sağlanana kadar pencere mesajlarını işler (takılan bir test CI'ı durdurmasın diye en çok 10 dakika).</summary>
+        public static void Bekle(Func<bool> kosul)
         {
-            DateTime son = DateTime.Now.AddMilliseconds(milisaniye);
+            DateTime son = DateTime.Now.AddMinutes(10);
             while (!kosul() && DateTime.Now < son)
             {
                 Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
+                Thread.Sleep(10);
             }
         }
 

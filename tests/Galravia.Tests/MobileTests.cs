@@ -198,12 +198,13 @@ namespace Galravia.Tests
 
                 Cihaz.Cevap = DialogResult.No;
                 Cihaz.Sec(form, "Programdan Çıkış");
-                Cihaz.Bekle(() => form.IsDisposed, 500);
+                Cihaz.Bitir();
                 Assert.False(form.IsDisposed);
                 Cihaz.Cevap = DialogResult.Yes;
                 Cihaz.Sec(form, "Programdan Çıkış");
                 Assert.Equal(Mesaj(29), Cihaz.Mesajlar.Last());
-                Cihaz.Bekle(() => form.IsDisposed, 5000);
+                Cihaz.Bekle(() => form.IsDisposed);
+                Cihaz.Bitir();
                 Assert.True(form.IsDisposed);
             }
             finally
