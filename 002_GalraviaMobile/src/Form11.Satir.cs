@@ -84,6 +84,7 @@ namespace Galravia.Mobile
             Bagla(comboBox1, Form1.mydll.GetDataTable("SELECT CODE, SPECODE, DEFINITION_ FROM CLCARD ORDER BY CODE"), "CODE", "CODE");
             Bagla(comboBox22, Form1.mydll.GetDataTable("SELECT DISTINCT GRPREF FROM PRCLIST WHERE GRPREF <> 0 ORDER BY GRPREF"), "GRPREF", "GRPREF");
             Bagla(comboBox8, Form1.mydll.GetDataTable("SELECT CURTYPE, CURCODE FROM L_CURRENCYLIST ORDER BY CURTYPE"), "CURCODE", "CURTYPE");
+            comboBox8.SelectedValue = Form1.globalVal.financialPerlocalctype;
 
             foreach (DataRow dr in Form1.mydll.GetDataTable("SELECT * FROM BS_TERMINAL_WORKINFO WITH (NOLOCK) WHERE MESSAGE_NUM IN (34,35)").Rows)
             {

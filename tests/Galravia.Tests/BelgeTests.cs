@@ -277,10 +277,12 @@ namespace Galravia.Tests
                 Cihaz.Bul<TextBox>(f, "textBox9").Text = "10";
                 Tikla(f, "button5");
                 Cihaz.Bul<TextBox>(f, "textBox27").Text = "4";
+                Cihaz.Bul<TabControl>(f, "tabControl1").SelectedIndex = 4;
+                Assert.Equal("TL", Cihaz.Bul<ComboBox>(f, "comboBox8").Text);
+                Assert.Equal(25, Convert.ToDouble(Yazi(f, "textBox30")));
+                Assert.Equal("", Yazi(f, "textBox29"));
                 Cihaz.Bul<ComboBox>(f, "comboBox8").SelectedValue = (short)1;
                 Assert.Equal(5, Convert.ToDouble(Yazi(f, "textBox28")));
-                Cihaz.Bul<TabControl>(f, "tabControl1").SelectedIndex = 4;
-                Assert.Equal(25, Convert.ToDouble(Yazi(f, "textBox30")));
                 Assert.Equal(20, Convert.ToDouble(Yazi(f, "textBox29")));
             }, "INSERT INTO L_DAILYEXCHANGES VALUES (1, '2020-01-01 00:00:00', 5)");
         }
