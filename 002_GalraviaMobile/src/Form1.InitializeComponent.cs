@@ -363,13 +363,13 @@ namespace Galravia.Mobile
             this.AutoScroll = true;
             this.ClientSize = new System.Drawing.Size(240, 294);
             this.ControlBox = false;
-            this.Controls.Add(this.toolBar1);
-            this.Controls.Add(this.statusBar1);
             this.Controls.Add(this.panel2);
             this.Controls.Add(this.RegTextBox);
             this.Controls.Add(this.panel1);
             this.Controls.Add(this.treeView1);
             this.Controls.Add(this.iconMenu);
+            this.Controls.Add(this.toolBar1);
+            this.Controls.Add(this.statusBar1);
             this.KeyPreview = true;
             this.MinimizeBox = false;
             this.Name = "Form1";

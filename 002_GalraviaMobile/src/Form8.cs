@@ -616,6 +616,7 @@ namespace Galravia.Mobile
             this.toolBar1.Buttons.Add(this.toolBarButton2);
             this.toolBar1.Buttons.Add(this.toolBarButton3);
             this.toolBar1.Buttons.Add(this.toolBarButton4);
+            this.toolBar1.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.toolBar1.ImageList = this.ımageList1;
             this.toolBar1.Name = "toolBar1";
             this.toolBar1.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.toolBar1_ButtonClick);
@@ -664,7 +665,7 @@ namespace Galravia.Mobile
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.AutoScroll = true;
-            this.ClientSize = new System.Drawing.Size(240, 294);
+            this.ClientSize = new System.Drawing.Size(240, 320);
             this.Controls.Add(this.toolBar1);
             this.Controls.Add(this.button1);
             this.Controls.Add(this.tabControl1);

@@ -38,6 +38,7 @@ namespace Galravia.Tests
                 Assert.Equal(new[] { "Stok", "Cari Hesaplar", "Faturalar", "Fiyat Gör", "Siparişler", "Finans", "Tanımlar", "Aktarım İşlemleri", "Raporlar", "Satış Rotası", "Mesajlar", "Programdan Çıkış" },
                     agac.Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Assert.Equal(new[] { "Ambar Sayım", "Barkod Basım", "Serbest Belge" }, agac.Nodes[0].Nodes[4].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Bantlar(form, agac);
                 Assert.True(Form1.OfforOnSum);
             }
             finally
@@ -95,6 +96,13 @@ namespace Galravia.Tests
             }
         }
 
+        /// <summary>Araç çubuğu ve durum çubuğu kendi şeritlerinde durur, menünün hiçbir yerini örtmez.</summary>
+        private static void Bantlar(Form form, Control menu)
+        {
+            foreach (Control cubuk in form.Controls.OfType<ToolBar>().Concat<Control>(form.Controls.OfType<StatusBar>()))
+                Assert.False(menu.Bounds.IntersectsWith(cubuk.Bounds), cubuk.Name);
+        }
+
         private static List<Icon> Ikonlar(Control menu)
         {
             return (List<Icon>)menu.GetType().GetField("icons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(menu);
@@ -119,6 +127,7 @@ namespace Galravia.Tests
             {
                 Control menu = Cihaz.Bul<Control>(form, "iconMenu");
                 Assert.Equal(12, Ikonlar(menu).Count);
+                Bantlar(form, menu);
                 Dokun(menu, "Stok");
                 Assert.Equal("ADMIN", Form1.userInfo.Code);
                 Assert.Equal(new[] { "Malzemeler", "Alım İrsaliyesi", "Satış İrsaliyesi", "Diğer Malzeme Fişleri", "İşlemler", "Önceki" }, Ikonlar(menu).Select(i => i.ImageName));
@@ -146,6 +155,8 @@ namespace Galravia.Tests
             form.Show();
             try
             {
+                Bantlar(form, Cihaz.Bul<TabControl>(form, "tabControl1"));
+                Bantlar(form, Cihaz.Bul<Button>(form, "button1"));
                 DataGrid sablonlar = Cihaz.Bul<DataGrid>(form, "dataGrid1");
                 Assert.Equal(2, ((DataTable)sablonlar.DataSource).Rows.Count);
                 sablonlar.CurrentCell = new DataGridCell(1, 0);
