@@ -15,6 +15,4 @@ $reg set 'pocketpc\CERegistry\APPNAME' StringValue "${APPNAME:-SHOP}"
 $reg set 'pocketpc\CERegistry\LANGUAGENR' StringValue 1
 $reg set 'pocketpc\CERegistry\ISSIP' StringValue "127.0.0.1:$port"
 $reg set 'pocketpc\CERegistry\MACHINEMAC' StringValue "$machine"
-# The device is paired with its id on first start, as a full download from the service would do.
-sqlite3 002_GalraviaMobile/bin/Debug/Galravia.Mobile.Sdf "UPDATE BS_DEFINITION SET MACADDRS='$machine' WHERE MACADDRS=''"
 MONO_IOMAP=all mono 002_GalraviaMobile/bin/Debug/Galravia.Mobile.exe

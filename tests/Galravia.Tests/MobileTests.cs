@@ -19,9 +19,10 @@ namespace Galravia.Tests
         }
 
         [Fact]
-        public void Baslangic_AktivasyonReddedilir_MenuVeritabanindanKurulur()
+        public void Baslangic_AktivasyonReddedilir_KopyaVeritabaniUyarilir_MenuVeritabanindanKurulur()
         {
             Cihaz.Hazirla("UPDATE BS_TERMINAL_WORKINFO SET WORKVALUE='EVET' WHERE MESSAGE_NUM=42");
+            Cihaz.Ayar("MACHINEMAC", "MOBIL01");
             Cihaz.Girisler.Enqueue(new[] { "ADMIN", "ADMIN" });
             Cihaz.Modul = f =>
             {
@@ -33,7 +34,8 @@ namespace Galravia.Tests
             {
                 Form2 aktivasyon = Assert.IsType<Form2>(Cihaz.Acilanlar.Single());
                 Assert.False(aktivasyon.activasyonOk);
-                Assert.StartsWith("Aktivasyon yapılamadı", Cihaz.Mesajlar.Single());
+                Assert.StartsWith("Aktivasyon yapılamadı", Cihaz.Mesajlar[0]);
+                Assert.Equal("Kopyadan alınmış database !!! Mac Adresini eşleştirip, Full aktarım yapınız ...", Cihaz.Mesajlar[1]);
                 TreeView agac = Cihaz.Bul<TreeView>(form, "treeView1");
                 Assert.Equal(new[] { "Stok", "Cari Hesaplar", "Faturalar", "Fiyat Gör", "Siparişler", "Finans", "Tanımlar", "Aktarım İşlemleri", "Raporlar", "Satış Rotası", "Mesajlar", "Programdan Çıkış" },
                     agac.Nodes.Cast<TreeNode>().Select(n => n.Text));
