@@ -6,11 +6,10 @@ namespace PocketRegistry {
     /// </summary>
     public enum RegRoot : uint {
         /// <summary>
-        /// HKEY_CLASSES_ROOT has a different value from the other roots, which all sit in the
-        /// 0x8000000x range. The value is kept as it is because it is cast straight to the native
-        /// handle.
+        /// The values are the native predefined key handles, so a root is cast straight to the
+        /// native handle and to Microsoft.Win32.RegistryHive.
         /// </summary>
-        HKEY_CLASSES_ROOT = 0x08000000,
+        HKEY_CLASSES_ROOT = 0x80000000,
         HKEY_CURRENT_USER = 0x80000001,
         HKEY_LOCAL_MACHINE = 0x80000002,
         HKEY_USERS = 0x80000003,
@@ -34,7 +33,7 @@ namespace PocketRegistry {
     public class CERegister {
         #region Win32 consts
 
-        private const uint HKEY_CLASSES_ROOT = 0x08000000;
+        private const uint HKEY_CLASSES_ROOT = 0x80000000;
         private const uint HKEY_CURRENT_USER = 0x80000001;
         private const uint HKEY_LOCAL_MACHINE = 0x80000002;
         private const uint HKEY_USERS = 0x80000003;
@@ -210,10 +209,10 @@ namespace PocketRegistry {
         /// <param name="Attr">Name of the attribute giving the value</param>
         public static string RegGetStringValue(RegRoot root, string Path, string Attr) {
             try {
-                // root is not used; the lookup always goes under the current user's store. A
-                // missing key makes OpenSubKey return null, and the NullReferenceException on the
-                // next line is caught below, so it also gives "".
-                using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey (Path)) {
+                // The lookup goes under the hive that root names. A missing key makes OpenSubKey
+                // return null, and the NullReferenceException on the next line is caught below, so
+                // it also gives "".
+                using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)root, Microsoft.Win32.RegistryView.Default).OpenSubKey (Path)) {
                     // A value that exists but is not a string makes the cast throw, and that also
                     // ends in "". A missing value name gives null rather than "".
                     return (string)key.GetValue(Attr);
@@ -233,10 +232,10 @@ namespace PocketRegistry {
         public static void RegSetStringValue(RegRoot root, string Path, string Attr, string Value) {
             // Every failure is swallowed, so the caller cannot tell whether the value was stored.
             try {
-                // root is not used here either. CreateSubKey opens the key if it already exists,
-                // so calling this again for the same path only overwrites the value.
-                Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(Path);
-                key.SetValue(Attr, Value);
+                // The key goes under the hive that root names. CreateSubKey opens the key if it
+                // already exists, so calling this again for the same path only overwrites the value.
+                using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.RegistryKey.OpenBaseKey((Microsoft.Win32.RegistryHive)root, Microsoft.Win32.RegistryView.Default).CreateSubKey(Path))
+                    key.SetValue(Attr, Value);
             } catch (Exception) {
             }
         }

@@ -35,6 +35,7 @@ namespace Galravia.Tests
         public void Dispose()
         {
             Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(path, false);
+            Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"Software\GalraviaTests", false);
         }
 
         [Fact]
@@ -44,6 +45,16 @@ namespace Galravia.Tests
             Assert.Equal("127.0.0.1:8085", CERegister.RegGetStringValue(RegRoot.HKEY_CURRENT_USER, path, "ISSIP"));
             CERegister.RegSetStringValue(RegRoot.HKEY_CURRENT_USER, path, "ISSIP", "yeni");
             Assert.Equal("yeni", CERegister.RegGetStringValue(RegRoot.HKEY_CURRENT_USER, path, "ISSIP"));
+        }
+
+        [Fact]
+        public void DegerIstenenKokteYazilirVeOradanOkunur()
+        {
+            CERegister.RegSetStringValue(RegRoot.HKEY_LOCAL_MACHINE, path, "ISSIP", "makine");
+            Assert.Equal("makine", Microsoft.Win32.Registry.LocalMachine.OpenSubKey(path).GetValue("ISSIP"));
+            Assert.Null(Microsoft.Win32.Registry.CurrentUser.OpenSubKey(path));
+            Assert.Equal("makine", CERegister.RegGetStringValue(RegRoot.HKEY_LOCAL_MACHINE, path, "ISSIP"));
+            Assert.Equal("", CERegister.RegGetStringValue(RegRoot.HKEY_CURRENT_USER, path, "ISSIP"));
         }
 
         [Fact]
