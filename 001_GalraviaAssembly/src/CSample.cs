@@ -1,3 +1,5 @@
+using System.Collections.Specialized;
+using System.Configuration;
 using System.Windows.Forms;
 
 namespace Galravia.Assembly
@@ -39,12 +41,15 @@ namespace Galravia.Assembly
             }
 
             /// <summary>
-            /// A failed attempt leaves the state unchanged, so after one successful login a later
-            /// wrong login still returns true. Null arguments simply fail the match.
+            /// The user name and password are the UserName and PassWord entries of the program's
+            /// appSettings; without them no login succeeds. A failed attempt leaves the state
+            /// unchanged, so after one successful login a later wrong login still returns true. Null
+            /// arguments simply fail the match.
             /// </summary>
             bool IBaslangic.UserLogin(string UserName, string PassWord)
             {
-                if ((UserName == "a") && (PassWord == "1"))
+                NameValueCollection ayarlar = ConfigurationManager.AppSettings;
+                if ((UserName != null) && (PassWord != null) && (UserName == ayarlar["UserName"]) && (PassWord == ayarlar["PassWord"]))
                 {
                     this.IsConnected = true;
                     this.ConnStr = "conn...";

@@ -11,19 +11,20 @@ namespace Galravia.Tests
         public void DogruGirisBaglanir_SorgularEvetDer()
         {
             CSample.Baslangic b = new CSample.Baslangic();
-            Assert.True(((CSample.IBaslangic)b).UserLogin("a", "1"));
+            Assert.True(((CSample.IBaslangic)b).UserLogin("deneme", "gizli"));
             Assert.True(((CSample.IBaslangic)b).IsConnect());
             Assert.True(((CSample.IDiger)b).Query());
             Assert.True(((CSample.IDiger)b).Query(CSample.DataObjectType.doPurchDispatch));
         }
 
         [Fact]
-        public void YanlisGirisBaglanmaz_BasaridanSonraYanlisGirisDogruKalir()
+        public void YanlisGirisBaglanmaz_AyarlarinDisindakiGirisBaglanmaz_BasaridanSonraYanlisGirisDogruKalir()
         {
             CSample.IBaslangic b = new CSample.Baslangic();
-            Assert.False(b.UserLogin("a", "2"));
+            Assert.False(b.UserLogin("deneme", "2"));
+            Assert.False(b.UserLogin("a", "1"));
             Assert.False(b.IsConnect());
-            Assert.True(b.UserLogin("a", "1"));
+            Assert.True(b.UserLogin("deneme", "gizli"));
             Assert.True(b.UserLogin("b", "x"));
         }
     }
