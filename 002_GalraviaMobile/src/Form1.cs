@@ -367,14 +367,14 @@ namespace Galravia.Mobile
 
             if (Form1.OfforOnSum)
             {
-                SqlCeCommand _GnCeltCmd = new SqlCeCommand("UPDATE " + Form1.mydll.tableName("GNTOTCL", false) + " SET DEBIT = DEBIT + " + debit + ", " +
-                    "CREDIT = CREDIT + " + credit + " WHERE (CARDREF = " + Clientref + ") AND (TOTTYP = " + TotTyp + ") AND (BRANCH=" + branch + ")", _db, _trn);
+                SqlCeCommand _GnCeltCmd = new SqlCeCommand("UPDATE " + Form1.mydll.tableName("GNTOTCL", false) + " SET DEBIT = DEBIT + " + debit.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", " +
+                    "CREDIT = CREDIT + " + credit.ToString(System.Globalization.CultureInfo.InvariantCulture) + " WHERE (CARDREF = " + Clientref + ") AND (TOTTYP = " + TotTyp + ") AND (BRANCH=" + branch + ")", _db, _trn);
 
                 int RtN = _GnCeltCmd.ExecuteNonQuery();
                 if (RtN.Equals(0))
                 {
                     _GnCeltCmd.CommandText = "INSERT INTO " + Form1.mydll.tableName("GNTOTCL", false) + " (CARDREF, TOTTYP, DEBIT, CREDIT, BRANCH)" +
-                           " VALUES (" + Clientref + ", " + TotTyp + ", " + debit + ", " + credit + ", " + branch + ")";
+                           " VALUES (" + Clientref + ", " + TotTyp + ", " + debit.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", " + credit.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", " + branch + ")";
                     _GnCeltCmd.ExecuteNonQuery();
                 }
                 _GnCeltCmd.Dispose();
@@ -404,12 +404,12 @@ namespace Galravia.Mobile
                         Invntorno = -1;
                     else
                         Invntorno = Invenno;
-                    SqlCeCommand _GnCetstCmd = new SqlCeCommand("UPDATE GNTOTST SET ONHAND = ONHAND + " + OnHand + " WHERE (INVENNO=" + Invntorno + ") AND (STOCKREF=" + itemref + ")", _db, _trn);
+                    SqlCeCommand _GnCetstCmd = new SqlCeCommand("UPDATE GNTOTST SET ONHAND = ONHAND + " + OnHand.ToString(System.Globalization.CultureInfo.InvariantCulture) + " WHERE (INVENNO=" + Invntorno + ") AND (STOCKREF=" + itemref + ")", _db, _trn);
 
                     int _rNCount = _GnCetstCmd.ExecuteNonQuery();
                     if (_rNCount.Equals(0))
                     {
-                        _GnCetstCmd.CommandText = "INSERT INTO GNTOTST (INVENNO, STOCKREF, ONHAND,TEMPIN, TEMPOUT) VALUES (" + Invntorno + "," + itemref + ", " + OnHand + ", 0, 0)";
+                        _GnCetstCmd.CommandText = "INSERT INTO GNTOTST (INVENNO, STOCKREF, ONHAND,TEMPIN, TEMPOUT) VALUES (" + Invntorno + "," + itemref + ", " + OnHand.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", 0, 0)";
                         _GnCetstCmd.ExecuteNonQuery();
                     }
                     _GnCetstCmd.Dispose();
@@ -540,16 +540,18 @@ namespace Galravia.Mobile
         {
             string TableCreateFile = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\" + tablo_sql;
 
-            StreamReader sr = new StreamReader(TableCreateFile, Encoding.Default);
-            String lineTable;
-            lineTable = sr.ReadLine();
-            while (lineTable != null)
+            using (StreamReader sr = new StreamReader(TableCreateFile, Encoding.Default))
             {
-                string deSql = mydll.Decrypt(lineTable, desKeyPos, desIvPos);
-                mydll.PutDataTable(deSql);
+                String lineTable;
                 lineTable = sr.ReadLine();
+                while (lineTable != null)
+                {
+                    string deSql = mydll.Decrypt(lineTable, desKeyPos, desIvPos);
+                    mydll.PutDataTable(deSql);
+                    lineTable = sr.ReadLine();
+                }
+                sr.Close();
             }
-            sr.Close();
         }
         private void tablolariTemizle()
         {
@@ -1780,6 +1782,7 @@ namespace Galravia.Mobile
                                         }
                                         catch (Exception)
                                         {
+                                            updateFlag = false;
                                         }
                                     }
                                     if (updateFlag)
@@ -1828,7 +1831,8 @@ namespace Galravia.Mobile
 
                                 mydll.PutDataTable("UPDATE BS_TRANSFER SET STATUS=1 WHERE ID = " + ID);
                                 String sendResult = jsonPost(globalVal.serverIp, ourTable(REF, TAB), "CreateOrder");
-                                if (Convert.ToInt32(sendResult) > 0)
+                                int sendNr;
+                                if (Int32.TryParse(sendResult, out sendNr) && sendNr > 0)
                                 {
                                     mydll.PutDataTable("UPDATE BS_TRANSFER SET STATUS=3 WHERE ID = " + ID);
                                 }
@@ -2015,6 +2019,8 @@ namespace Galravia.Mobile
 								TableDirect(cnn, tran, "INVDEF", subNode);
 							}
 						}
+						else
+							throw new Exception("ITEMS kaydı eklenemedi");
 
 						tran.Commit();
 						tableRet = true;
@@ -2037,7 +2043,8 @@ namespace Galravia.Mobile
                         {
                             cmdLine.ExecuteNonQuery();
                         }
-                        TableDirect(cnn, tran, "CLCARD", (JObject)jsonMainNode[i]);
+                        if (!TableDirect(cnn, tran, "CLCARD", (JObject)jsonMainNode[i]))
+                            throw new Exception("CLCARD kaydı eklenemedi");
 
                         tran.Commit();
                         tableRet = true;
@@ -2070,6 +2077,8 @@ namespace Galravia.Mobile
                                 TableDirect(cnn, tran, "CMPGNLINE", (JObject)Line[j]);
                             }
                         }
+                        else
+                            throw new Exception("CAMPAIGN kaydı eklenemedi");
 
                         tran.Commit();
                         tableRet = true;
@@ -2121,6 +2130,8 @@ namespace Galravia.Mobile
                                 TableDirect(cnn, tran, "ROUTETRS", (JObject)Line[j]);
                             }
                         }
+                        else
+                            throw new Exception("ROUTE kaydı eklenemedi");
 
                         tran.Commit();
                         tableRet = true;
@@ -2133,6 +2144,7 @@ namespace Galravia.Mobile
                 }
                 #endregion
             }
+			ReceivingOrSend = false;
 			jsonMainNode.RemoveAll();
 			jsonMainNode = null;
 
@@ -2179,80 +2191,82 @@ namespace Galravia.Mobile
                     cmd.CommandType = CommandType.TableDirect;
                     cmd.CommandText = tableName;
                     cmd.Transaction = tran;
-                    SqlCeResultSet rs = cmd.ExecuteResultSet(ResultSetOptions.Updatable);
-                    SqlCeUpdatableRecord rec = rs.CreateRecord();
-                    for (int j = 0; j < rec.FieldCount; j++)
+                    using (SqlCeResultSet rs = cmd.ExecuteResultSet(ResultSetOptions.Updatable))
                     {
-                        zaman = DateTime.Now;
-                        blob = null;
-                        kelime = String.Empty;
-                        doub = 0;
-                        sint = 0;
-                        iint = 0;
-                        try
+                        SqlCeUpdatableRecord rec = rs.CreateRecord();
+                        for (int j = 0; j < rec.FieldCount; j++)
                         {
+                            zaman = DateTime.Now;
+                            blob = null;
+                            kelime = String.Empty;
+                            doub = 0;
+                            sint = 0;
+                            iint = 0;
+                            try
+                            {
+                                if (rec.GetDataTypeName(j).Equals("nvarchar") ||
+                                    rec.GetDataTypeName(j).Equals("nchar") ||
+                                    rec.GetDataTypeName(j).Equals("varchar") ||
+                                    rec.GetDataTypeName(j).Equals("ntext"))
+                                {
+                                    kelime = ParseSimple(appJSON[rec.GetName(j)]);
+                                }
+                                else if (rec.GetDataTypeName(j).Equals("datetime"))
+                                {
+                                    zaman = parseDateShort(ParseSimple(appJSON[rec.GetName(j)]));
+                                }
+                                else if (rec.GetDataTypeName(j).Equals("float"))
+                                {
+                                    doub = mydll.RoundToNearest(float.Parse(ParseSimple(appJSON[rec.GetName(j)]), System.Globalization.NumberStyles.Any,
+                                                    System.Globalization.CultureInfo.InvariantCulture), 2);
+                                }
+                                else if (rec.GetDataTypeName(j).Equals("image"))
+                                {
+                                    blob = Convert.FromBase64String(ParseSimple(appJSON[rec.GetName(j)]));
+                                }
+                                else if (rec.GetDataTypeName(j).Equals("smallint"))
+                                {
+                                    sint = Convert.ToInt16(ParseSimple(appJSON[rec.GetName(j)]));
+                                }
+                                else
+                                {
+                                    iint = Convert.ToInt32(ParseSimple(appJSON[rec.GetName(j)]));
+                                }
+                            }
+                            catch (System.Exception)
+                            {
+                            }
                             if (rec.GetDataTypeName(j).Equals("nvarchar") ||
                                 rec.GetDataTypeName(j).Equals("nchar") ||
                                 rec.GetDataTypeName(j).Equals("varchar") ||
                                 rec.GetDataTypeName(j).Equals("ntext"))
                             {
-                                kelime = ParseSimple(appJSON[rec.GetName(j)]);
+                                rec.SetSqlString(j, kelime);
                             }
                             else if (rec.GetDataTypeName(j).Equals("datetime"))
                             {
-                                zaman = parseDateShort(ParseSimple(appJSON[rec.GetName(j)]));
+                                rec.SetSqlDateTime(j, zaman);
                             }
                             else if (rec.GetDataTypeName(j).Equals("float"))
                             {
-                                doub = mydll.RoundToNearest(float.Parse(ParseSimple(appJSON[rec.GetName(j)]), System.Globalization.NumberStyles.Any,
-                                                System.Globalization.CultureInfo.InvariantCulture), 2);
+                                rec.SetSqlDouble(j, doub);
                             }
                             else if (rec.GetDataTypeName(j).Equals("image"))
                             {
-                                blob = Convert.FromBase64String(ParseSimple(appJSON[rec.GetName(j)]));
+                                rec.SetSqlBinary(j, blob);
                             }
                             else if (rec.GetDataTypeName(j).Equals("smallint"))
                             {
-                                sint = Convert.ToInt16(ParseSimple(appJSON[rec.GetName(j)]));
+                                rec.SetSqlInt16(j, sint);
                             }
                             else
                             {
-                                iint = Convert.ToInt32(ParseSimple(appJSON[rec.GetName(j)]));
+                                rec.SetSqlInt32(j, iint);
                             }
                         }
-                        catch (System.Exception)
-                        {
-                        }
-                        if (rec.GetDataTypeName(j).Equals("nvarchar") ||
-                            rec.GetDataTypeName(j).Equals("nchar") ||
-                            rec.GetDataTypeName(j).Equals("varchar") ||
-                            rec.GetDataTypeName(j).Equals("ntext"))
-                        {
-                            rec.SetSqlString(j, kelime);
-                        }
-                        else if (rec.GetDataTypeName(j).Equals("datetime"))
-                        {
-                            rec.SetSqlDateTime(j, zaman);
-                        }
-                        else if (rec.GetDataTypeName(j).Equals("float"))
-                        {
-                            rec.SetSqlDouble(j, doub);
-                        }
-                        else if (rec.GetDataTypeName(j).Equals("image"))
-                        {
-                            rec.SetSqlBinary(j, blob);
-                        }
-                        else if (rec.GetDataTypeName(j).Equals("smallint"))
-                        {
-                            rec.SetSqlInt16(j, sint);
-                        }
-                        else
-                        {
-                            rec.SetSqlInt32(j, iint);
-                        }
+                        rs.Insert(rec);
+                        rs.Close();
                     }
-                    rs.Insert(rec);
-                    rs.Close();
                 }
             }
             catch (System.Exception)
@@ -2719,10 +2733,11 @@ namespace Galravia.Mobile
                 {
                     mydll.PutDataTable("ALTER TABLE BS_TERMINAL_VER ADD COLUMN BUILD INT DEFAULT (0)");
                 }
-                if ((int)dRow["MAJDBVERS"] <= 2 && (int)dRow["MINDBVERS"] < 16)
+                if ((int)dRow["MAJDBVERS"] < 2 || ((int)dRow["MAJDBVERS"] == 2 && (int)dRow["MINDBVERS"] < 16))
                 {
                     System.Windows.Forms.MessageBox.Show("Database sürümü çok düşük, Database'i yeniden oluşturulmalısınız.");
                     Application.Exit();
+                    return;
                 }
 
                 DataTable dtWorking = mydll.GetDataTable("SELECT * FROM BS_TERMINAL_WORKINFO WITH (NOLOCK) WHERE MESSAGE_NUM IN (21,22,24,25,27,28,33,41,42)");

@@ -242,6 +242,23 @@ namespace Galravia.Tests
             Form1.Update_ClTrans(5, 1, 30, 0, 0, cnn, null);
             Assert.Equal(new[] { new object[] { 100.0, 30.0 } }, Cihaz.Satirlar("SELECT DEBIT, CREDIT FROM GNTOTCL WHERE CARDREF=5 AND TOTTYP=1"));
 
+            // Cihazın Türkçe ayarında ondalık işareti virgüldür; küsuratlı tutarlar da doğru yazılır.
+            System.Globalization.CultureInfo kultur = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("tr-TR");
+            try
+            {
+                Form1.Update_ClTrans(6, 0, 12.5, 0, 0, cnn, null);
+                Form1.Update_ClTrans(6, 0, 0.25, 0, 0, cnn, null);
+                Form1.Update_SlTrans(8, 1, 1, 2.5, 0, 1, 4, cnn, null);
+                Form1.Update_SlTrans(8, 1, 1, 0.5, 0, 1, 4, cnn, null);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = kultur;
+            }
+            Assert.Equal(new[] { new object[] { 12.75, 0.0 } }, Cihaz.Satirlar("SELECT DEBIT, CREDIT FROM GNTOTCL WHERE CARDREF=6"));
+            Assert.Equal(new[] { 3.0, 3.0 }, Cihaz.Satirlar("SELECT ONHAND FROM GNTOTST WHERE STOCKREF=8 ORDER BY INVENNO").Select(r => (double)r[0]));
+
             Form1.Update_SlTrans(7, 1, 1, 10, 0, 1, 4, cnn, null);
             Form1.Update_SlTrans(7, 1, 1, 10, 0, 61, 4, cnn, null);
             Form1.Update_SlTrans(7, 1, 1, 10, 0, 1, 15, cnn, null);

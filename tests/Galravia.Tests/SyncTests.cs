@@ -81,6 +81,13 @@ namespace Galravia.Tests
                     Assert.Equal(new[] { 30, 31 }, Cihaz.Satirlar("SELECT LOGICALREF FROM CMPGNLINE WHERE CAMPCARDREF=3 ORDER BY LOGICALREF").Select(r => (int)r[0]));
                     Assert.Equal(new[] { new object[] { 40, 4, 8 } }, Cihaz.Satirlar("SELECT * FROM ROUTETRS"));
                     Assert.True((DateTime)Cihaz.Satirlar("SELECT DATE_ FROM BS_TERMINAL_MESSAGES WHERE CONTENT='_ITEMS'")[0][0] > DateTime.Now.AddMinutes(-1));
+
+                    // Değişiklikler işlendi: çıkış bir aktarımı beklemeden programı kapatır.
+                    Assert.False(form.ReceivingOrSend);
+                    Cihaz.Sec(form, "Programdan Çıkış");
+                    Cihaz.Bekle(() => form.IsDisposed);
+                    Cihaz.Bitir();
+                    Assert.True(form.IsDisposed);
                 }
                 finally
                 {
@@ -90,9 +97,9 @@ namespace Galravia.Tests
         }
 
         [Fact]
-        public void Gonderim_TamBelgeGider_ReddedilenIkiOlur_OnaysizBekler()
+        public void Gonderim_TamBelgeGider_ReddedilenVeSatirsizIkiOlur_OnaysizBekler()
         {
-            List<string> belgeler = new List<string> { Eslesmis };
+            List<string> belgeler = new List<string> { Eslesmis, "INSERT INTO ORFICHE (LOGICALREF, DATE_) VALUES (8, '2026-03-05 00:00:00')" };
             foreach (int r in new[] { 5, 6, 7 })
                 belgeler.AddRange(new[] {
                     string.Format("INSERT INTO INVOICE (LOGICALREF, TRCODE, DATE_) VALUES ({0}, 8, '2026-03-05 00:00:00')", r),
@@ -100,7 +107,7 @@ namespace Galravia.Tests
                     string.Format("INSERT INTO STLINE (LOGICALREF, STFICHEREF, INVOICEREF, INVOICELNNO, STOCKREF, AMOUNT) VALUES ({0}, {1}, {2}, 1, 3, 2)", r + 200, r + 100, r),
                     string.Format("INSERT INTO CLFLINE (LOGICALREF, SOURCEFREF, MODULENR) VALUES ({0}, {1}, 4)", r + 300, r),
                     string.Format("INSERT INTO PAYTRANS VALUES ({0}, {1}, 4)", r + 400, r) });
-            belgeler.Add("INSERT INTO BS_TRANSFER VALUES (1, 5, 'INVOICE', 0), (2, 6, 'INVOICE', 0), (3, 7, 'INVOICE', -1)");
+            belgeler.Add("INSERT INTO BS_TRANSFER VALUES (4, 8, 'ORFICHE', 0), (1, 5, 'INVOICE', 0), (2, 6, 'INVOICE', 0), (3, 7, 'INVOICE', -1)");
             Cihaz.Hazirla(belgeler.ToArray());
             using (Servis servis = new Servis())
             {
@@ -109,7 +116,7 @@ namespace Galravia.Tests
                 try
                 {
                     Cihaz.Dongu(form);
-                    Assert.Equal(new[] { 3, 2, -1 }, Cihaz.Satirlar("SELECT STATUS FROM BS_TRANSFER ORDER BY ID").Select(r => (int)r[0]));
+                    Assert.Equal(new[] { 3, 2, -1, 2 }, Cihaz.Satirlar("SELECT STATUS FROM BS_TRANSFER ORDER BY ID").Select(r => (int)r[0]));
                     DataTable alinan = servis.Oku("SELECT BODY FROM DOCUMENTS WHERE LOGICALREF=5");
                     Newtonsoft.Json.Linq.JObject belge = Newtonsoft.Json.Linq.JObject.Parse((string)alinan.Rows[0][0]);
                     Assert.Equal("MOBIL01", (string)belge["MACHINE_ID"]);
