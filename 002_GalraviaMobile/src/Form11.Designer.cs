@@ -90,7 +90,7 @@ namespace Galravia.Mobile
 
         private bool SeriLotErrorCheck(string Kodu)
         {
-            if (SeriLotError.Select(string.Format("Kodu = '{0}'", Kodu)).Length == 0)
+            if (SeriLotError.Select(string.Format("Kodu = '{0}'", Kodu.Replace("'", "''"))).Length == 0)
             {
                 return false;
             }
@@ -195,6 +195,18 @@ namespace Galravia.Mobile
                                 SeriLotErrorCheck1 = true;
                             }
                         }
+                    }
+                    else
+                    {
+                        // Sunucu sorgusu yapılamadı: hiçbir satırın seri/lotu doğrulanmadı.
+                        foreach (DataRow rw in StLine.Select("TRACKTYPE=2"))
+                        {
+                            if (!SeriLotErrorCheck((string)rw["Kodu"]))
+                            {
+                                SeriLotError.Rows.Add(new object[] { (string)rw["Kodu"], (string)rw["Açıklama"] });
+                            }
+                        }
+                        SeriLotErrorCheck1 = true;
                     }
                 }
 
@@ -366,6 +378,7 @@ namespace Galravia.Mobile
             }
             catch (System.Exception)
             {
+                return;
             }
 
             if ((!malzemedehataolustu) && (itemref != 0) && (satiraotomatikekle))
@@ -460,16 +473,19 @@ namespace Galravia.Mobile
 
             textBox29.Text = string.Empty;
 
-            Doviz.reportRate = !string.IsNullOrEmpty(this.textBox27.Text) ? Convert.ToDouble(this.textBox27.Text) : 0;
-            Doviz.reportNet = ((Doviz.reportRate != 0) && (Convert.ToDouble(this.textBox6.Text) != 0)) ? Form1.mydll.RoundToNearest(Convert.ToDouble(this.textBox6.Text) / Doviz.reportRate, 2) : 0;
+            // Boş ya da yalnız ondalık işareti olan kutu 0 sayılır.
+            double toplam;
+            double.TryParse(this.textBox6.Text, out toplam);
+            double.TryParse(this.textBox27.Text, out Doviz.reportRate);
+            Doviz.reportNet = ((Doviz.reportRate != 0) && (toplam != 0)) ? Form1.mydll.RoundToNearest(toplam / Doviz.reportRate, 2) : 0;
             this.textBox30.Text = Doviz.reportNet.ToString();
 
             if (Form1.globalVal.financialPerlocalctype != (short)comboBox8.SelectedValue)
             {
                 Doviz.trCurr = (short)comboBox8.SelectedValue;
-                Doviz.trRate = !string.IsNullOrEmpty(this.textBox28.Text) ? Convert.ToDouble(this.textBox28.Text) : 0;
+                double.TryParse(this.textBox28.Text, out Doviz.trRate);
 
-                Doviz.trNet = ((Doviz.trRate != 0) && (Convert.ToDouble(this.textBox6.Text) != 0)) ? Form1.mydll.RoundToNearest(Convert.ToDouble(this.textBox6.Text) / Doviz.trRate, 2) : 0;
+                Doviz.trNet = ((Doviz.trRate != 0) && (toplam != 0)) ? Form1.mydll.RoundToNearest(toplam / Doviz.trRate, 2) : 0;
                 this.textBox29.Text = Doviz.trNet.ToString();
             }
         }
@@ -662,6 +678,7 @@ namespace Galravia.Mobile
                         }
                         catch
                         {
+                            sonuc += barkod + "\r\n";
                         }
                     }
 

@@ -201,7 +201,7 @@ namespace Galravia.Tests
         }
 
         [Fact]
-        public void SeriNo_SatirMiktariOlur_EksikSeriSunucuylaBulunur_OffLineReddedilir()
+        public void SeriNo_SatirMiktariOlur_EksikSeriSunucuylaBulunur_OffLineVeSorgusuzReddedilir()
         {
             using (Servis servis = new Servis())
             {
@@ -231,6 +231,12 @@ namespace Galravia.Tests
                     Form1.globalVal.OffOrOnline = false;
                     Assert.False((bool)Cagir(f, "SeriLotCheck", 'I', 0));
                     Assert.Equal("Seri No'lar sunucuda sorgulanamadı. ", Cihaz.Mesajlar.Last());
+
+                    // Cihaz hâlâ On-Line sayılırken servis durdu: sorgu yapılamaz, satır doğrulanmamış sayılır.
+                    servis.Dispose();
+                    Form1.globalVal.OffOrOnline = true;
+                    Assert.False((bool)Cagir(f, "SeriLotCheck", 'I', 0));
+                    Assert.Equal(new object[] { "M2", "Seri Malzeme" }, Alan<DataTable>(f, "SeriLotError").Rows.Cast<DataRow>().Single().ItemArray);
                 });
             }
         }
@@ -276,7 +282,11 @@ namespace Galravia.Tests
                 Okut(f, "8690001000013");
                 Cihaz.Bul<TextBox>(f, "textBox9").Text = "10";
                 Tikla(f, "button5");
-                Cihaz.Bul<TextBox>(f, "textBox27").Text = "4";
+                TextBox raporKuru = Cihaz.Bul<TextBox>(f, "textBox27");
+                raporKuru.Text = Form1.decimalsymbol;
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(raporKuru, new object[] { new KeyEventArgs(Keys.Decimal) });
+                Assert.Equal(0, Convert.ToDouble(Yazi(f, "textBox30")));
+                raporKuru.Text = "4";
                 Cihaz.Bul<TabControl>(f, "tabControl1").SelectedIndex = 4;
                 Assert.Equal("TL", Cihaz.Bul<ComboBox>(f, "comboBox8").Text);
                 Assert.Equal(25, Convert.ToDouble(Yazi(f, "textBox30")));
