@@ -84,20 +84,19 @@ namespace Galravia.Mobile
                 comboBox2.DisplayMember = "FORMNAME";
                 comboBox2.ValueMember = "LOGICALREF";
                 // The page size comes from the first form layout for this module and document
-                // type. If none exists, the exception is swallowed and the size stays 0, and
-                // CreatePage still runs below.
+                // type. If none exists, the user is told, the size stays 0, and CreatePage still
+                // runs below.
                 SayfaGenisligi = Convert.ToInt16(((string)(dtFormHead.Rows[0]["PAGEWIDTH"]).ToString().Trim()));
                 SayfaUzunlugu = Convert.ToInt16(((string)(dtFormHead.Rows[0]["PAGEHEIGHT"]).ToString().Trim()));
                 comboBox2ilkkez = false;
             }
-            catch (Exception)
+            catch (Exception ex3)
             {
-
+                MessageBox.Show("Form seçim " + ex3.Message);
             }
 
-            // The logical page is created once, with the size known at load time. Choosing another
-            // form later updates SayfaGenisligi and SayfaUzunlugu only, and does not recreate the
-            // page.
+            // The logical page is created here with the size known at load time, and again when
+            // another form is chosen.
             SDPE.CreatePage(SayfaGenisligi, SayfaUzunlugu);
         }
 
@@ -490,8 +489,7 @@ namespace Galravia.Mobile
                         }
                         if (dtformline["CONTENT"].ToString().Trim() == "SAAT")
                         {
-                            // "hh" is the 12-hour clock, so 14:05 prints as 02:05.
-                            SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Convert.ToInt16(dtformline["ROWNR"].ToString()), (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, Convert.ToDateTime(DateTime.Now).ToString("hh:mm"));
+                            SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Convert.ToInt16(dtformline["ROWNR"].ToString()), (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, Convert.ToDateTime(DateTime.Now).ToString("HH:mm"));
                         }
 
                         if (dtformline["FIELDNAME"].ToString().Trim() == "CAR_BAKIYE" && Form1.OfforOnSum)
@@ -533,8 +531,8 @@ namespace Galravia.Mobile
                             dc = new DataColumn("CAR_KOD");
                             kolAdi2 = dr[dc.ColumnName.Trim()].ToString().Trim();
 
-                            // This always reads BRANCH from INVOICE, whatever the module.
-                            short sube = (short)Form1.mydll.GetDataTable(string.Format("SELECT BRANCH FROM INVOICE WHERE LOGICALREF={0}", Form1.callref)).Rows[0][0];
+                            // The branch is read from this document's own head table.
+                            short sube = (short)Form1.mydll.GetDataTable(string.Format("SELECT BRANCH FROM " + HeadTabloAdi + " WHERE LOGICALREF={0}", Form1.callref)).Rows[0][0];
 
                             string SqltextSum = "SELECT GNTOTCL.DEBIT, GNTOTCL.CREDIT, GNTOTCL.TOTTYP FROM LV_" + Form1.mydll.Firmnr + "_" + Form1.mydll.Firmdnmnr + "_GNTOTCL GNTOTCL WITH (NOLOCK) " +
 											"INNER JOIN LG_" + Form1.mydll.Firmnr + "_CLCARD CLCARD WITH (NOLOCK) ON " +
@@ -595,7 +593,7 @@ namespace Galravia.Mobile
                             dc = new DataColumn("LOGICALREF");
                             kolAdi2 = dtline[dc.ColumnName.Trim()].ToString().Trim();
 
-                            string mySql = "SELECT STOCKREF, UOMREF FROM STLINE WITH (NOLOCK) WHERE LOGICALREF = " + kolAdi2;
+                            string mySql = "SELECT STOCKREF, UOMREF FROM " + (Form1.FormModule == 15 ? "ORFLINE" : "STLINE") + " WITH (NOLOCK) WHERE LOGICALREF = " + kolAdi2;
                             try
                             {
                                 DataRow dtrow = Form1.mydll.GetDataTable(mySql).Rows[0];
@@ -792,6 +790,7 @@ namespace Galravia.Mobile
                 DataRow dtFormHead = Form1.mydll.GetDataTable("SELECT * FROM BS_TERMINAL_FORMHEAD WHERE FORMNAME='" + comboBox2.Text.Trim().Replace("'", "''") + "'").Rows[0];
                 SayfaGenisligi = Convert.ToInt16(((string)(dtFormHead["PAGEWIDTH"]).ToString().Trim()));
                 SayfaUzunlugu = Convert.ToInt16(((string)(dtFormHead["PAGEHEIGHT"]).ToString().Trim()));
+                SDPE.CreatePage(SayfaGenisligi, SayfaUzunlugu);
             }
         }
         protected override void Dispose(bool disposing)

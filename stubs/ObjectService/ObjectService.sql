@@ -17,3 +17,6 @@ CREATE TABLE IF NOT EXISTS BS_TERMINAL_NEWS (LOGICALREF int, NEWS nvarchar(250),
 -- Serial numbers of firm 1, period 1, for the device's remote queries.
 CREATE TABLE IF NOT EXISTS LG_1_1_SERILOTN (LOGICALREF int, ITEMREF int, CODE nvarchar(25), SLTYPE smallint, STATE smallint);
 CREATE TABLE IF NOT EXISTS LG_1_1_SLTRANS (LOGICALREF int, STFICHEREF int, STTRANSREF int, INTRANSREF int, INSLTRANSREF int, INSLAMOUNT float, LINENR smallint, ITEMREF int, DATE_ datetime, IOCODE smallint, INVENNO smallint, FICHETYPE smallint, SLTYPE smallint, SLREF int, LOCREF int, MAINAMOUNT float, UOMREF int, AMOUNT float, REMAMOUNT float, REMLNUNITAMNT float, UINFO1 float, UINFO2 float, EXPDATE datetime, OUTCOST float);
+-- Customer balances of firm 1, period 1, for the device's printed online balance (CARI_BAKIYE_ONLINE).
+CREATE TABLE IF NOT EXISTS LG_1_CLCARD (LOGICALREF int, CODE nvarchar(17));
+CREATE TABLE IF NOT EXISTS LV_1_1_GNTOTCL (CARDREF int, TOTTYP int, DEBIT float, CREDIT float, BRANCH smallint);

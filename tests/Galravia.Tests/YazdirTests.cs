@@ -22,8 +22,13 @@ namespace Galravia.Tests
                     "VALUES ({0}, {1}, {2}, {3}, 1, 10, 10, 18, 10, 1, 0, 0)", ilk + i, belge, i + 1, 1 + i % 2);
         }
 
-        /// <summary>SATIS kullanıcısıyla "Satış Faturaları"nda listelenen belgeyi seçip Form14'ü açar; yazıcı dosyalarını döner.</summary>
         private static string[] Yazdir(int belgeSirasi, Action<Form> form14, params string[] sql)
+        {
+            return Yazdir("Satış Faturaları", belgeSirasi, form14, sql);
+        }
+
+        /// <summary>SATIS kullanıcısıyla menüdeki modülde listelenen belgeyi seçip Form14'ü açar; yazıcı dosyalarını döner.</summary>
+        private static string[] Yazdir(string modul, int belgeSirasi, Action<Form> form14, params string[] sql)
         {
             File.Delete(Yazici1);
             File.Delete(Yazici2);
@@ -51,7 +56,7 @@ namespace Galravia.Tests
             Form1 form = Cihaz.Baslat();
             try
             {
-                Cihaz.Sec(form, "Satış Faturaları");
+                Cihaz.Sec(form, modul);
             }
             finally
             {
@@ -120,6 +125,31 @@ namespace Galravia.Tests
                 Assert.Equal(satir % 10 == 1 ? (satir + "1234567890123456789012345678901234567890123456789012345".Substring(satir.ToString().Length)).Substring(0, 41) : satir.ToString(), sayfa[satir - 1]);
             string[] ikinci = Sayfa(cikti[1], 0);
             Assert.Equal(12, ikinci.Count(s => s.Length > 0));
+            Assert.Equal(12, ikinci.Length - 1);
+        }
+
+        [Fact]
+        public void Siparis_BarkodSiparisSatirindan_CevrimiciBakiyeSiparisinSubesinden()
+        {
+            using (Servis servis = new Servis())
+            {
+                servis.Calistir("INSERT INTO LG_1_CLCARD VALUES (1, 'C1')");
+                servis.Calistir("INSERT INTO LV_1_1_GNTOTCL VALUES (1, 1, 900, 200, 2), (1, 1, 50, 0, 0)");
+                string[] cikti = Yazdir("Alınan Siparişler", 0, f =>
+                {
+                    Form1.globalVal.serverIp = servis.Adres;
+                    Form1.globalVal.OffOrOnline = true;
+                    Tikla(f, "btnPrint");
+                },
+                    "INSERT INTO ORFICHE (LOGICALREF, TRCODE, DOCODE, DATE_, CLIENTREF, BRANCH) VALUES (1, 1, 'S001', '2026-03-05 00:00:00', 1, 2)",
+                    "INSERT INTO ORFLINE (LOGICALREF, ORDFICHEREF, LINENO_, STOCKREF, AMOUNT, PRICE, TOTAL, VAT, VATMATRAH, UOMREF, GLOBTRANS, LINETYPE) VALUES (1, 1, 1, 1, 2, 10, 20, 18, 20, 1, 0, 0)",
+                    "INSERT INTO STLINE (LOGICALREF, INVOICEREF, STFICHELNNO, STOCKREF, UOMREF, GLOBTRANS, LINETYPE) VALUES (1, 1, 1, 2, 1, 0, 0)",
+                    "INSERT INTO UNITBARCODE VALUES (1, 1, 0, '8690001'), (2, 1, 0, '8690002')",
+                    "INSERT INTO BS_TERMINAL_FORMHEAD VALUES (3, 15, 1, 'Sipariş', 30, 4)",
+                    "INSERT INTO BS_TERMINAL_FORMLINE VALUES (3, 'EVET', 'H', 'SIP_BELGENO', 'F', '', 1, 1, 10, 'SOL'), (3, 'EVET', 'L', 'STOK_KODU', 'F', '', 2, 1, 4, 'SOL'), " +
+                    "(3, 'EVET', 'L', 'STOK_BARKOD', 'F', '', 2, 6, 10, 'SOL'), (3, 'EVET', 'E', 'CARI_BAKIYE_ONLINE', 'D', '', 4, 1, 20, 'SOL')");
+                Assert.Equal(new[] { "S001", "M1   8690001", "", "700.00 (B)", "" }, Sayfa(cikti[0], 0));
+            }
         }
 
         [Fact]
