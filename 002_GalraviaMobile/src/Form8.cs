@@ -337,8 +337,10 @@ namespace Galravia.Mobile
                 MessageBox.Show("Kayıt Tamam.", "Dikkat", MessageBoxButtons.OK,
                     MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Dikkat", MessageBoxButtons.OK,
+                    MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
             } 
             }
 
@@ -376,7 +378,7 @@ namespace Galravia.Mobile
                     MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
             }
 
-            catch (SqlCeException)
+            catch (Exception ex) when (ex is SqlCeException || ex is IOException)
             {
                 MessageBox.Show("Dosya mevcut değil. ", "Dikkat", MessageBoxButtons.OK,
                     MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);

@@ -150,7 +150,7 @@ namespace Galravia.Tests
         }
 
         [Fact]
-        public void KullaniciSablonlari_PaneldenDegisiklikKaydedilir_DisariVeIceriAktarimAyniSatirlar()
+        public void KullaniciSablonlari_PaneldenDegisiklikKaydedilir_DisariVeIceriAktarimAyniSatirlar_DosyasizIceriAktarimUyarir()
         {
             Cihaz.Hazirla();
             Form8 form = new Form8();
@@ -190,6 +190,11 @@ namespace Galravia.Tests
                 form.Controls.OfType<ToolBar>().Single().Buttons[0].DropDownMenu.MenuItems[1].PerformClick();
                 Assert.Equal(once, Cihaz.Satirlar("SELECT * FROM BS_TERMINAL_TEMPLATE ORDER BY LOGICALREF"));
                 Assert.Equal(new[] { "Kayıt Tamam.", "Dosyadan okuma işlemi tamamlandı. " }, Cihaz.Mesajlar);
+
+                File.Delete(Path.Combine(Cihaz.Klasor, "Forms", "Kullanıcı Şablonları.Xml"));
+                form.Controls.OfType<ToolBar>().Single().Buttons[0].DropDownMenu.MenuItems[1].PerformClick();
+                Assert.Equal("Dosya mevcut değil. ", Cihaz.Mesajlar.Last());
+                Assert.Equal(once, Cihaz.Satirlar("SELECT * FROM BS_TERMINAL_TEMPLATE ORDER BY LOGICALREF"));
             }
             finally
             {
