@@ -32,8 +32,9 @@ namespace Galravia.Tests
                 Form1 form = GirisYapilmis("ADMIN", "ADMIN");
                 try
                 {
+                    // Değişiklik akışına girmeyen (eski tarihli) satırlar: cihaza yalnız duyurulan tablonun sayfalarıyla gelir.
                     servis.Calistir("INSERT INTO ANNOUNCE VALUES ('MOBIL01', 'ITEMS', 'READY', 0, 0, 0)");
-                    servis.Calistir("WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 2500) INSERT INTO ITEMS (LOGICALREF, CODE, NAME, CHANGEDATE) SELECT i, 'M' || i, 'Malzeme ' || i, '2020-01-01 00:00:00' FROM n");
+                    servis.Calistir("WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 2500) INSERT INTO ITEMS (LOGICALREF, CODE, NAME, CHANGEDATE) SELECT i, 'M' || i, 'Malzeme ' || i, '1960-01-01 00:00:00' FROM n");
                     Cihaz.Dongu(form);
                     Assert.Equal(0L, Cihaz.Satirlar("SELECT COUNT(*) FROM ITEMS")[0][0]);
                     Assert.Equal(new object[] { "READY", 2500 }, Cihaz.Satirlar("SELECT STATUS, RECORDCOUNT FROM BS_TERMINAL_MESSAGES WHERE CONTENT='ITEMS'")[0]);
