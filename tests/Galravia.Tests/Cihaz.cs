@@ -57,7 +57,7 @@ namespace Galravia.Tests
                 Form1.mydll.Close();
             File.Delete(Path.Combine(Klasor, "Galravia.Mobile.Sdf"));
             Form1.mydll = new DBClass(Klasor);
-            string sema = File.ReadAllText(Path.Combine(Klasor, "../../../../002_GalraviaMobile/Galravia.Mobile.sql"));
+            string sema = File.ReadAllText(Path.Combine(Klasor, "../../../../Galravia.Mobile/Galravia.Mobile.sql"));
             foreach (string komut in new[] { sema }.Concat(sql))
                 new SqlCeCommand(komut, Form1.mydll.GetConnection()).ExecuteNonQuery();
             Ayar("APPNAME", "SHOP");

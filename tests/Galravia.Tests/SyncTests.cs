@@ -140,7 +140,7 @@ namespace Galravia.Tests
                 using (System.Data.SqlServerCe.SqlCeConnection dosya = new System.Data.SqlServerCe.SqlCeConnection("Data Source=" + Path.Combine(servis.Klasor, "Galravia_001_01.zip")))
                 {
                     dosya.Open();
-                    new System.Data.SqlServerCe.SqlCeCommand(File.ReadAllText(Path.Combine(Cihaz.Klasor, "../../../../002_GalraviaMobile/Galravia.Mobile.sql")) +
+                    new System.Data.SqlServerCe.SqlCeCommand(File.ReadAllText(Path.Combine(Cihaz.Klasor, "../../../../Galravia.Mobile/Galravia.Mobile.sql")) +
                         "INSERT INTO ITEMS (LOGICALREF, CODE, NAME) VALUES (99, 'TAM', 'Tam aktarım');", dosya).ExecuteNonQuery();
                 }
                 Form1 form = GirisYapilmis("SATIS", "1234");
