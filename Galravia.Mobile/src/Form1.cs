@@ -204,7 +204,7 @@ namespace Galravia.Mobile
         public static string BRANCHS = string.Empty;
         public static string DEPARTS = string.Empty;
         public static string WHOUSES = string.Empty;
-        public static Microsoft.WindowsCE.Forms.InputPanel ınputPanel1;
+        public static Microsoft.WindowsCE.Forms.InputPanel inputPanel1;
         public static string RemoteServerIp;
         private string MacAdress;
         public static string basilanbtn;
@@ -231,7 +231,7 @@ namespace Galravia.Mobile
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
-            ınputPanel1 = new Microsoft.WindowsCE.Forms.InputPanel();
+            inputPanel1 = new Microsoft.WindowsCE.Forms.InputPanel();
 		}
 
         public static int _Width(int FormWidth, int UseWidth)
@@ -1822,8 +1822,8 @@ namespace Galravia.Mobile
                         SqlString = "SELECT ID, REFERANSNR, TABLENAME, STATUS FROM BS_TRANSFER WITH (NOLOCK) WHERE NOT STATUS IN (-1,3)";
                         try
                         {
-                            DataTable GeTix = mydll.GetDataTable(SqlString);
-                            foreach (DataRow dr in GeTix.Rows)
+                            DataTable gonderilecekler = mydll.GetDataTable(SqlString);
+                            foreach (DataRow dr in gonderilecekler.Rows)
                             {
                                 Int32 ID = (Int32)dr["ID"];
                                 Int32 REF = (Int32)dr["REFERANSNR"];
@@ -2323,7 +2323,7 @@ namespace Galravia.Mobile
                 if (item.Visible)
                 {
                     DataRow[] dtRowRes = dtResource.Select("MESSAGE_NUM=" + item.Langnr);
-                    string iNme = "x2";
+                    string ikonAdi = "x2";
                     if ((short)dtRowRes[0]["MESSAGE_NUM"] == 0
                         || (short)dtRowRes[0]["MESSAGE_NUM"] == 41
                         || (short)dtRowRes[0]["MESSAGE_NUM"] == 42
@@ -2334,9 +2334,9 @@ namespace Galravia.Mobile
                         || (short)dtRowRes[0]["MESSAGE_NUM"] == 38
                         || (short)dtRowRes[0]["MESSAGE_NUM"] == 32
                         )
-                        iNme = "_" + ((object)dtRowRes[0]["MESSAGE_NUM"]).ToString();
+                        ikonAdi = "_" + ((object)dtRowRes[0]["MESSAGE_NUM"]).ToString();
 
-                    AddIconMenu = new Icon((System.Drawing.Image)rm.GetObject(iNme), false, (string)dtRowRes[0][LangFieldname], item.MenuId);
+                    AddIconMenu = new Icon((System.Drawing.Image)rm.GetObject(ikonAdi), false, (string)dtRowRes[0][LangFieldname], item.MenuId);
                     AddIconMenu.Launch += HandleIconLaunch;
                     iconMenu.AddIcon(AddIconMenu);
                 }
@@ -2386,18 +2386,18 @@ namespace Galravia.Mobile
 					try
 					{
 						DataRow[] dtRowRes = dtResource.Select("MESSAGE_NUM=" + item.Langnr);
-						Boolean posFarkLayan = false;
+						Boolean uygulamadaGorunur = false;
 						if (AppName == "SHOP" && item.Pos == false)
 						{
-							posFarkLayan = true;
+							uygulamadaGorunur = true;
 						}
 						if (AppName == "POS")
 						{
-							posFarkLayan = true;
+							uygulamadaGorunur = true;
 						}
 						if (item.Visible)
 						{
-						    if (posFarkLayan)
+						    if (uygulamadaGorunur)
 						    {
 						        if (item.Level.Equals((byte) 1))
 						        {
@@ -2892,7 +2892,7 @@ namespace Galravia.Mobile
             AfterSelect((e.Node).Text.Trim());
         }
 
-        #region Form1-SMBLL - Galravia Mobile Client
+        #region Menü seçimi
         private void AfterSelect(string SelectItem)
         {
             if (userInfo.Code == string.Empty)
@@ -2916,19 +2916,19 @@ namespace Galravia.Mobile
             if (SelectItem != string.Empty && userInfo.Code != string.Empty)
             {
                 string langfield = "MESSAGE_0" + Language_id;
-                Byte ModuleAppUreten = 0;
-                string menuythPathName = string.Empty;
+                Byte secilenModul = 0;
+                string menuMetni = string.Empty;
                 try
                 {
                     DataTable dtb2 = mydll.GetDataTable("SELECT MESSAGE_NUM," + langfield + " FROM BS_TERMINAL_LANG WITH (NOLOCK) WHERE MESSAGE_ID='treeView1' AND " + langfield + " = '" + SelectItem.Replace("'", "''") + "'");
-                    ModuleAppUreten = (Byte)((short)dtb2.Rows[0]["MESSAGE_NUM"]);
-                    menuythPathName = ((string)dtb2.Rows[0][langfield]).Trim();
+                    secilenModul = (Byte)((short)dtb2.Rows[0]["MESSAGE_NUM"]);
+                    menuMetni = ((string)dtb2.Rows[0][langfield]).Trim();
                     dtb2.Dispose();
                 }
                 catch (Exception)
                 {
                 }
-                switch (ModuleAppUreten)
+                switch (secilenModul)
                 {
                     case 0:
                         Form1.AppModule = 0;
@@ -3129,7 +3129,7 @@ namespace Galravia.Mobile
                         {
                             UserloginStatus = true;
                             Frm6 = new Form6();
-                            Frm6.Text = menuythPathName;
+                            Frm6.Text = menuMetni;
                             Frm6.ShowDialog();
                             Frm6.Dispose();
                             UserloginStatus = false;
@@ -3177,7 +3177,7 @@ namespace Galravia.Mobile
                         Form7 Frm7;
                         UserloginStatus = true;
                         Frm7 = new Form7();
-                        Frm7.Text = menuythPathName;
+                        Frm7.Text = menuMetni;
                         Frm7.ControlBox = false;
                         Frm7.MaximizeBox = false;
                         Frm7.MinimizeBox = false;
@@ -3329,7 +3329,7 @@ namespace Galravia.Mobile
                         prtDefined = new PrinterDefined();
                         prtDefined.MaximizeBox = false;
                         prtDefined.MinimizeBox = false;
-                        prtDefined.Text = menuythPathName;
+                        prtDefined.Text = menuMetni;
                         prtDefined.ShowDialog();
                         prtDefined.Dispose();
                     }
@@ -3347,7 +3347,7 @@ namespace Galravia.Mobile
                         ddesign = new DefaultDesign();
                         ddesign.MaximizeBox = false;
                         ddesign.MinimizeBox = false;
-                        ddesign.Text = menuythPathName;
+                        ddesign.Text = menuMetni;
                         ddesign.ShowDialog();
                         ddesign.Dispose();
                     }
@@ -3365,7 +3365,7 @@ namespace Galravia.Mobile
                         fdesign = new FormDesign();
                         fdesign.MaximizeBox = false;
                         fdesign.MinimizeBox = false;
-                        fdesign.Text = menuythPathName;
+                        fdesign.Text = menuMetni;
                         fdesign.ShowDialog();
                         fdesign.Dispose();
                     }
@@ -3384,7 +3384,7 @@ namespace Galravia.Mobile
                         {
                             UserloginStatus = true;
                             frmdesign = new FormReport();
-                            frmdesign.Text = menuythPathName;
+                            frmdesign.Text = menuMetni;
                             frmdesign.ShowDialog();
                             frmdesign.Dispose();
                             UserloginStatus = false;
@@ -3410,7 +3410,7 @@ namespace Galravia.Mobile
                             RouteForm = new FormRoute();
                             RouteForm.MaximizeBox = false;
                             RouteForm.MinimizeBox = false;
-                            RouteForm.Text = menuythPathName;
+                            RouteForm.Text = menuMetni;
                             RouteForm.ShowDialog();
                             RouteForm.Dispose();
                         }
@@ -3437,7 +3437,7 @@ namespace Galravia.Mobile
                                 MessageForm = new FormMessage();
                                 MessageForm.MaximizeBox = false;
                                 MessageForm.MinimizeBox = false;
-                                MessageForm.Text = menuythPathName;
+                                MessageForm.Text = menuMetni;
                                 MessageForm.ShowDialog();
                                 MessageForm.Dispose();
                             }

@@ -18,7 +18,7 @@ namespace Galravia.Mobile
 	/// </summary>
     public partial class Form11 : System.Windows.Forms.Form
     {
-        #region Sukanaat
+        #region Seri/Lot
 
         private void slbutton4_Click(object sender, System.EventArgs e)
         {
@@ -99,7 +99,7 @@ namespace Galravia.Mobile
 
         private bool SeriLotCheck(char InporOut, int AmbarNosu)
         {
-            bool SeriLotErrorCheck1 = false;
+            bool seriLotHatali = false;
             SeriLotError.Rows.Clear();
 
             if (Form1.globalVal.OffOrOnline)
@@ -114,10 +114,10 @@ namespace Galravia.Mobile
                             SeriLotError.Rows.Add(new object[] { (string)rw["Kodu"], (string)rw["Açıklama"] });
                         }
                     }
-                    SeriLotErrorCheck1 = true;
+                    seriLotHatali = true;
                 }
 
-                if (!SeriLotErrorCheck1)
+                if (!seriLotHatali)
                 {
                     string InStatement = string.Empty;
                     string QueryComand = string.Empty;
@@ -182,7 +182,7 @@ namespace Galravia.Mobile
                                         {
                                             SeriLotError.Rows.Add(new object[] { (string)Kullanilanlar["Kodu"], (string)Kullanilanlar["Açıklama"] });
                                         }
-                                        SeriLotErrorCheck1 = true;
+                                        seriLotHatali = true;
                                     }
                                 }
                             }
@@ -192,7 +192,7 @@ namespace Galravia.Mobile
                                 {
                                     SeriLotError.Rows.Add(new object[] { (string)Kullanilanlar["Kodu"], (string)Kullanilanlar["Açıklama"] });
                                 }
-                                SeriLotErrorCheck1 = true;
+                                seriLotHatali = true;
                             }
                         }
                     }
@@ -206,11 +206,11 @@ namespace Galravia.Mobile
                                 SeriLotError.Rows.Add(new object[] { (string)rw["Kodu"], (string)rw["Açıklama"] });
                             }
                         }
-                        SeriLotErrorCheck1 = true;
+                        seriLotHatali = true;
                     }
                 }
 
-                if (SeriLotErrorCheck1)
+                if (seriLotHatali)
                 {
                         this.msgpanel.Visible = true;
                         ErrorGridLoad(SeriLotError);                        
@@ -221,7 +221,7 @@ namespace Galravia.Mobile
                 System.Windows.Forms.MessageBox.Show("Seri No'lar sunucuda sorgulanamadı. ", "Cihaz Off-line", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk, System.Windows.Forms.MessageBoxDefaultButton.Button1);
             }
 
-            if (Form1.globalVal.OffOrOnline && !SeriLotErrorCheck1)
+            if (Form1.globalVal.OffOrOnline && !seriLotHatali)
             {
                 return true;
             }
@@ -230,7 +230,7 @@ namespace Galravia.Mobile
 
         #endregion
 
-        #region ilk stok terazi
+        #region İndirimler
         private void button28_Click(object sender, System.EventArgs e)
         {
             this.Indpanel.Visible = true;
@@ -238,17 +238,17 @@ namespace Galravia.Mobile
 
         private void Indbutton1_Click(object sender, System.EventArgs e)
         {
-            bool Commander = true;
+            bool indirimlerGecerli = true;
             for (int x = 0; x < 5; x++)
             {
                 double xCheck = ComponentTextBoxValueGet("IndtextBox" + (x + 1));
                 if (xCheck > 100)
                 {
-                    Commander = false;
+                    indirimlerGecerli = false;
                     break;
                 }
             }
-            if (Commander)
+            if (indirimlerGecerli)
             {
                 this.Indpanel.Visible = false;
             }
@@ -418,12 +418,12 @@ namespace Galravia.Mobile
 
         private void textBox7_GotFocus(object sender, System.EventArgs e)
         {
-            Form1.ınputPanel1.Enabled = true;
+            Form1.inputPanel1.Enabled = true;
         }
 
         private void textGenexp1_GotFocus(object sender, System.EventArgs e)
         {
-            Form1.ınputPanel1.Enabled = true;
+            Form1.inputPanel1.Enabled = true;
         }
         #region Doviz Bilgileri
 
@@ -501,7 +501,7 @@ namespace Galravia.Mobile
         }
         #endregion
 
-        #region ipc_kontrol
+        #region Fiyat türü ve indirim tutarı
         private void radioButton_CheckedChanged(object sender, System.EventArgs e)
         {
         }

@@ -22,7 +22,7 @@ namespace Galravia.Mobile
         private string ItemName = string.Empty;
         private double Convfact1 = 1.0;
         private double Convfact2 = 1.0;
-        private string CokluBirimIcınFiyat = string.Empty;
+        private string CokluBirimIcinFiyat = string.Empty;
         private double anaBirimFiyat;
         private bool itmunitailkkez;
         private bool malzemedehataolustu;
@@ -31,7 +31,7 @@ namespace Galravia.Mobile
         private string AmbarTransIcinFiyat = string.Empty;
         private string caricode = string.Empty;
         private string carispecode = string.Empty;
-        private string auflagi = string.Empty;
+        private string teraziBarkodOneki = string.Empty;
         private bool satiraotomatikekle;
         private bool daraltUzat;
         private bool DovizPanel = true;
@@ -89,7 +89,7 @@ namespace Galravia.Mobile
             foreach (DataRow dr in Form1.mydll.GetDataTable("SELECT * FROM BS_TERMINAL_WORKINFO WITH (NOLOCK) WHERE MESSAGE_NUM IN (34,35)").Rows)
             {
                 if (dr["MESSAGE_NUM"].ToString().Trim() == "34")
-                    auflagi = dr["WORKVALUE"].ToString().Trim();
+                    teraziBarkodOneki = dr["WORKVALUE"].ToString().Trim();
                 if (dr["MESSAGE_NUM"].ToString().Trim() == "35")
                     satiraotomatikekle = dr["WORKVALUE"].ToString().Trim() == "EVET";
             }
@@ -140,7 +140,7 @@ namespace Galravia.Mobile
                 if (!itmunitailkkez)
                 {
                     Form1.itmunita(itemref, birimRef, "0", out Convfact1, out Convfact2);
-                    anaBirimFiyat = Convert.ToDouble(CokluBirimIcınFiyat) / Form1.mydll.Lg_Convfact(Convfact1, Convfact2);
+                    anaBirimFiyat = Convert.ToDouble(CokluBirimIcinFiyat) / Form1.mydll.Lg_Convfact(Convfact1, Convfact2);
                 }
                 textBox22.Text = Form1.itmunita(itemref, birimRef, anaBirimFiyat.ToString(), out Convfact1, out Convfact2);
             }

@@ -44,7 +44,7 @@ namespace Galravia.Mobile
             this.ItemName = string.Empty;
             this.Convfact1 = 1.0;
             this.Convfact2 = 1.0;
-            this.CokluBirimIcınFiyat = string.Empty;
+            this.CokluBirimIcinFiyat = string.Empty;
             this.itmunitailkkez = false;
             this.malzemedehataolustu = false;
             bool itemFound = true;
@@ -58,10 +58,10 @@ namespace Galravia.Mobile
                 {
                     string Barcode = Value;
                     bool UseWithUnitCode = false;
-                    // When the first two characters match auflagi, only the first 7 characters are
+                    // When the first two characters match teraziBarkodOneki, only the first 7 characters are
                     // looked up. The next 5 digits, divided by 1000, go into textBox9, so "01250"
                     // gives 1.25. A non-numeric part throws into the outer catch.
-                    if (!rfid && Form1.ExtSubstring.SafeSubstring(Value, 0, 2) == auflagi.Trim())
+                    if (!rfid && Form1.ExtSubstring.SafeSubstring(Value, 0, 2) == teraziBarkodOneki.Trim())
                     {
                         Barcode = Form1.ExtSubstring.SafeSubstring(Value, 0, 7);
 
@@ -367,7 +367,7 @@ namespace Galravia.Mobile
                                 // dataRow is the last row any step returned, even one with a zero
                                 // price. If no step returned a row it is null, and the catch shows
                                 // "0".
-                                this.CokluBirimIcınFiyat = dataRow["PRICE"].ToString().Trim();
+                                this.CokluBirimIcinFiyat = dataRow["PRICE"].ToString().Trim();
                                 this.textBox23.Text = Form1.mydll.GetCurrencyCode((short)dataRow["CURRENCY"]);
                                 this.satDoviz.priceCurrency = (short)dataRow["CURRENCY"];
                                 this.satDoviz.pricePrice = (double)dataRow["PRICE"];

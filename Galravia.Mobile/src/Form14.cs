@@ -271,7 +271,7 @@ namespace Galravia.Mobile
             {
 
             }
-            DataRow[] NaklıYekun = FormDesign.Select("FIELDNAME = 'NAKLI_YEKUN'");
+            DataRow[] NakliYekun = FormDesign.Select("FIELDNAME = 'NAKLI_YEKUN'");
             DataRow[] SayfaToplam = FormDesign.Select("FIELDNAME = 'SAYFA_TOPLAM'");
             short SayfatoplamSatir = 0;
             try
@@ -357,7 +357,7 @@ namespace Galravia.Mobile
                         // between pages. For example, with 100 on page one and 50 on page two,
                         // page two's total shows 150 and page three's carried-forward shows 150.
                         // AraToplam, by contrast, is reset to 0 for each page.
-                        SDPE.WriteToLogicalPage((int)Convert.ToInt16(NaklıYekun[0]["COLNR"].ToString()), (int)Convert.ToInt16(NaklıYekun[0]["ROWNR"].ToString()), (int)Convert.ToInt16(NaklıYekun[0]["LENGHT"].ToString()), 1, SatirToplam.ToString().Trim());
+                        SDPE.WriteToLogicalPage((int)Convert.ToInt16(NakliYekun[0]["COLNR"].ToString()), (int)Convert.ToInt16(NakliYekun[0]["ROWNR"].ToString()), (int)Convert.ToInt16(NakliYekun[0]["LENGHT"].ToString()), 1, SatirToplam.ToString().Trim());
                         // Item rows restart at the first row of the 'L' line layout, so each page
                         // has the same body area.
                         SatirNo = satirsay;
@@ -432,7 +432,7 @@ namespace Galravia.Mobile
         private void HeadOrEndPrint(DataRow[] FormDesign, DataRow dr)
         {
             DataColumn dc = null;
-            string kolAdi2 = "";
+            string alanDegeri = "";
             byte Align;
             foreach (DataRow dtformline in FormDesign)
             {
@@ -449,28 +449,28 @@ namespace Galravia.Mobile
                     if (dtformline["FIELDCONTENT"].ToString()[0] == 'F')
                     {
                         dc = new DataColumn(dtformline["FIELDNAME"].ToString());
-                        kolAdi2 = dr[dc.ColumnName.Trim()].ToString().Trim();
+                        alanDegeri = dr[dc.ColumnName.Trim()].ToString().Trim();
                         if (dtformline["CONTENT"].ToString().Trim() == "TARIH")
                         {
-                            DateTime kontroltarih = Convert.ToDateTime(kolAdi2);
-                            kolAdi2 = kontroltarih.ToString("dd/MM/yyyy");
+                            DateTime kontroltarih = Convert.ToDateTime(alanDegeri);
+                            alanDegeri = kontroltarih.ToString("dd/MM/yyyy");
                         }
-                        if (dtformline["CONTENT"].ToString().Trim() == "PARA" && kolAdi2.Length > 0)
+                        if (dtformline["CONTENT"].ToString().Trim() == "PARA" && alanDegeri.Length > 0)
                         {
                             // Money values are rounded to 2 decimals and shown with group
                             // separators. An empty value is left empty.
-                            kolAdi2 = string.Format("{0:n2}", Form1.mydll.RoundToNearest(Convert.ToDouble(kolAdi2), 2));
+                            alanDegeri = string.Format("{0:n2}", Form1.mydll.RoundToNearest(Convert.ToDouble(alanDegeri), 2));
                         }
                         if (dtformline["CONTENT"].ToString().Trim() == "SAAT")
                         {
-                            kolAdi2 = Form1.mydll.TimeCalc(Convert.ToInt32(kolAdi2));
+                            alanDegeri = Form1.mydll.TimeCalc(Convert.ToInt32(alanDegeri));
                         }
-                        SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Convert.ToInt16(dtformline["ROWNR"].ToString()), (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, kolAdi2);
+                        SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Convert.ToInt16(dtformline["ROWNR"].ToString()), (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, alanDegeri);
                     }
                     if (dtformline["FIELDCONTENT"].ToString()[0] == 'T')
                     {
-                        kolAdi2 = dtformline["FIELDNAME"].ToString().Trim();
-                        SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Convert.ToInt16(dtformline["ROWNR"].ToString()), (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, kolAdi2);
+                        alanDegeri = dtformline["FIELDNAME"].ToString().Trim();
+                        SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Convert.ToInt16(dtformline["ROWNR"].ToString()), (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, alanDegeri);
                     }
                     if (dtformline["FIELDCONTENT"].ToString()[0] == 'D')
                     {
@@ -495,7 +495,7 @@ namespace Galravia.Mobile
                         if (dtformline["FIELDNAME"].ToString().Trim() == "CAR_BAKIYE" && Form1.OfforOnSum)
                         {
                             dc = new DataColumn("CAR_KOD");
-                            kolAdi2 = dr[dc.ColumnName.Trim()].ToString().Trim();
+                            alanDegeri = dr[dc.ColumnName.Trim()].ToString().Trim();
                             try
                             {
                                 // The balance is read for the branch of this document, with only
@@ -504,7 +504,7 @@ namespace Galravia.Mobile
                                 // string.
                                 short sube = (short)Form1.mydll.GetDataTable(string.Format("SELECT BRANCH FROM " + HeadTabloAdi + " WHERE LOGICALREF={0}", Form1.callref)).Rows[0][0];
 
-                                DataRow cardref = Form1.mydll.GetDataTable("SELECT LOGICALREF FROM CLCARD WHERE (CODE LIKE '" + kolAdi2.Replace("'", "''") + "')").Rows[0];
+                                DataRow cardref = Form1.mydll.GetDataTable("SELECT LOGICALREF FROM CLCARD WHERE (CODE LIKE '" + alanDegeri.Replace("'", "''") + "')").Rows[0];
 
                                 string SqltextSum = "SELECT DEBIT, CREDIT, TOTTYP FROM GNTOTCL WHERE (CARDREF=" + (int)cardref["LOGICALREF"] + ") AND (TOTTYP = 1) AND (BRANCH=" + sube + ") ";
 
@@ -529,7 +529,7 @@ namespace Galravia.Mobile
                         {
 
                             dc = new DataColumn("CAR_KOD");
-                            kolAdi2 = dr[dc.ColumnName.Trim()].ToString().Trim();
+                            alanDegeri = dr[dc.ColumnName.Trim()].ToString().Trim();
 
                             // The branch is read from this document's own head table.
                             short sube = (short)Form1.mydll.GetDataTable(string.Format("SELECT BRANCH FROM " + HeadTabloAdi + " WHERE LOGICALREF={0}", Form1.callref)).Rows[0][0];
@@ -537,7 +537,7 @@ namespace Galravia.Mobile
                             string SqltextSum = "SELECT GNTOTCL.DEBIT, GNTOTCL.CREDIT, GNTOTCL.TOTTYP FROM LV_" + Form1.mydll.Firmnr + "_" + Form1.mydll.Firmdnmnr + "_GNTOTCL GNTOTCL WITH (NOLOCK) " +
 											"INNER JOIN LG_" + Form1.mydll.Firmnr + "_CLCARD CLCARD WITH (NOLOCK) ON " +
 											"(CLCARD.LOGICALREF = GNTOTCL.CARDREF) AND (GNTOTCL.TOTTYP = 1) " +
-											"WHERE (CLCARD.CODE LIKE '" + kolAdi2.Replace("'", "''") + "') AND (BRANCH=" + sube + ") ";
+											"WHERE (CLCARD.CODE LIKE '" + alanDegeri.Replace("'", "''") + "') AND (BRANCH=" + sube + ") ";
 
                             // The online balance is fetched into TEMP_GNTOTCL only when online and
                             // the remote query succeeds. Otherwise nothing is written for this
@@ -574,7 +574,7 @@ namespace Galravia.Mobile
         private void LinePrint(DataRow[] FormDesign, DataRow dtline, short Rownr)
         {
             DataColumn dc = null;
-            string kolAdi2 = "";
+            string alanDegeri = "";
             byte Align;
             foreach (DataRow dtformline in FormDesign)
             {
@@ -591,9 +591,9 @@ namespace Galravia.Mobile
                         if (dtformline["FIELDNAME"].ToString().Trim() == "STOK_BARKOD")
                         {
                             dc = new DataColumn("LOGICALREF");
-                            kolAdi2 = dtline[dc.ColumnName.Trim()].ToString().Trim();
+                            alanDegeri = dtline[dc.ColumnName.Trim()].ToString().Trim();
 
-                            string mySql = "SELECT STOCKREF, UOMREF FROM " + (Form1.FormModule == 15 ? "ORFLINE" : "STLINE") + " WITH (NOLOCK) WHERE LOGICALREF = " + kolAdi2;
+                            string mySql = "SELECT STOCKREF, UOMREF FROM " + (Form1.FormModule == 15 ? "ORFLINE" : "STLINE") + " WITH (NOLOCK) WHERE LOGICALREF = " + alanDegeri;
                             try
                             {
                                 DataRow dtrow = Form1.mydll.GetDataTable(mySql).Rows[0];
@@ -612,7 +612,7 @@ namespace Galravia.Mobile
                             || dtformline["FIELDNAME"].ToString().Trim() == "ISK5")
                         {
                             dc = new DataColumn("LOGICALREF");
-                            kolAdi2 = dtline[dc.ColumnName.Trim()].ToString().Trim();
+                            alanDegeri = dtline[dc.ColumnName.Trim()].ToString().Trim();
                             string mySql = string.Empty;
 
                             if (Form1.FormModule == 15)
@@ -620,10 +620,10 @@ namespace Galravia.Mobile
                                 // Discount lines are the LINETYPE 2 children of the item line, in
                                 // line order. ISK1 to ISK5 pick the 1st to 5th. A missing one
                                 // throws and is skipped.
-                                mySql = "SELECT DISCPER FROM ORFLINE WITH (NOLOCK) WHERE (LINETYPE=2) AND (PARENTLNREF = " + kolAdi2 + ") ORDER BY LINENO_ ";
+                                mySql = "SELECT DISCPER FROM ORFLINE WITH (NOLOCK) WHERE (LINETYPE=2) AND (PARENTLNREF = " + alanDegeri + ") ORDER BY LINENO_ ";
                             }
                             else
-                                mySql = "SELECT DISCPER FROM STLINE WITH (NOLOCK) WHERE (LINETYPE=2) AND (PARENTLNREF = " + kolAdi2 + ") ORDER BY STFICHELNNO ";
+                                mySql = "SELECT DISCPER FROM STLINE WITH (NOLOCK) WHERE (LINETYPE=2) AND (PARENTLNREF = " + alanDegeri + ") ORDER BY STFICHELNNO ";
 
 
                             try
@@ -650,18 +650,18 @@ namespace Galravia.Mobile
                         else
                         {
                             dc = new DataColumn(dtformline["FIELDNAME"].ToString());
-                            kolAdi2 = dtline[dc.ColumnName.Trim()].ToString().Trim();
-                            if (dtformline["CONTENT"].ToString().Trim() == "PARA" && kolAdi2.Length > 0)
+                            alanDegeri = dtline[dc.ColumnName.Trim()].ToString().Trim();
+                            if (dtformline["CONTENT"].ToString().Trim() == "PARA" && alanDegeri.Length > 0)
                             {
-                                kolAdi2 = string.Format("{0:n2}", Form1.mydll.RoundToNearest(Convert.ToDouble(kolAdi2), 2));
+                                alanDegeri = string.Format("{0:n2}", Form1.mydll.RoundToNearest(Convert.ToDouble(alanDegeri), 2));
                             }
-                            SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Rownr, (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, kolAdi2.Trim());
+                            SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Rownr, (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, alanDegeri.Trim());
                         }
                     }
                     if (dtformline["FIELDCONTENT"].ToString()[0] == 'T')
                     {
-                        kolAdi2 = dtformline["FIELDNAME"].ToString().Trim();
-                        SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Convert.ToInt16(dtformline["ROWNR"].ToString()), (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, kolAdi2);
+                        alanDegeri = dtformline["FIELDNAME"].ToString().Trim();
+                        SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Convert.ToInt16(dtformline["ROWNR"].ToString()), (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, alanDegeri);
                     }
                 }
                 catch { }
@@ -670,13 +670,13 @@ namespace Galravia.Mobile
         private void vatline(DataRow[] FormDesign, short Rownr)
         {
             DataColumn dc = null;
-            string kolAdi2 = "";
+            string alanDegeri = "";
             short vatsatirno = Rownr;
             byte Align;
             // One VAT summary row is printed per rate group, starting at the 'V' layout row and
             // moving down one row for each group. Enough layout rows must be free below it for all
             // the groups.
-            foreach (DataRow sendbrdr in VatGroup.Rows)
+            foreach (DataRow kdvGrubu in VatGroup.Rows)
             {
                 foreach (DataRow dtformline in FormDesign)
                 {
@@ -689,12 +689,12 @@ namespace Galravia.Mobile
                         if (dtformline["FIELDCONTENT"].ToString().Trim()[0] == 'F')
                         {
                             dc = new DataColumn(dtformline["FIELDNAME"].ToString());
-                            kolAdi2 = sendbrdr[dc.ColumnName.Trim()].ToString().Trim();
-                            if (dtformline["CONTENT"].ToString().Trim() == "PARA" && kolAdi2.Length > 0)
+                            alanDegeri = kdvGrubu[dc.ColumnName.Trim()].ToString().Trim();
+                            if (dtformline["CONTENT"].ToString().Trim() == "PARA" && alanDegeri.Length > 0)
                             {
-                                kolAdi2 = string.Format("{0:n2}", Form1.mydll.RoundToNearest(Convert.ToDouble(kolAdi2), 2));
+                                alanDegeri = string.Format("{0:n2}", Form1.mydll.RoundToNearest(Convert.ToDouble(alanDegeri), 2));
                             }
-                            SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)vatsatirno, (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, kolAdi2);
+                            SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)vatsatirno, (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, alanDegeri);
                         }
                     }
                     catch { }
@@ -705,7 +705,7 @@ namespace Galravia.Mobile
         }
         private void vatcalc(System.Data.DataRow dtline)
         {
-            bool varegitti = false;
+            bool grupBulundu = false;
             // The lookup is keyed on the exact VAT rate. Lines with the same rate add their
             // taxable base into one group row. When the rate is new, a group row is added.
             foreach (System.Data.DataRow drrw in VatGroup.Select("KDV_ORAN =" + (double)dtline["STOK_KDV"]))
@@ -715,9 +715,9 @@ namespace Galravia.Mobile
                 // applied once per rate. For example, bases of 100 and 50 at 18 give a base of 150
                 // and tax of 27.
                 drrw["KDV_TUTAR"] = (double)drrw["KDV_MATRAH"] * ((double)dtline["STOK_KDV"] / 100);
-                varegitti = true;
+                grupBulundu = true;
             }
-            if (!varegitti)
+            if (!grupBulundu)
             {
                 System.Data.DataRow newrow = VatGroup.NewRow();
                 newrow["KDV_ORAN"] = dtline["STOK_KDV"];

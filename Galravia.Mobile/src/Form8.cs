@@ -311,7 +311,7 @@ namespace Galravia.Mobile
         private void Form8_Closed(object sender, System.EventArgs e)
         {
             // Closing this form disables the shared input panel owned by Form1.
-            Form1.ınputPanel1.Enabled = false;
+            Form1.inputPanel1.Enabled = false;
         }
 
         private void menuItem1_Click(object sender, System.EventArgs e)
