@@ -27,7 +27,7 @@ namespace Galravia.Mobile
         private void MultiSelect(string BarcodeOrItems, string Value, bool msgView, bool rfid)
         {
             Cursor.Current = Cursors.WaitCursor;
-            DataRow row = (DataRow)null;
+            DataRow row = null;
             int unitSetRef = 0;
             int unitLineRef = 0;
             int mainUnitRef = 0;
@@ -35,10 +35,10 @@ namespace Galravia.Mobile
             // Item state is reset first so that a failed lookup never leaves the previous item's
             // values on screen.
             this.itemref = 0;
-            this.item_tracktype = (short)0;
-            this.item_cardtype = (short)0;
+            this.item_tracktype = 0;
+            this.item_cardtype = 0;
             this.item_variantref = 0;
-            this.item_CanConfigure = (short)0;
+            this.item_CanConfigure = 0;
             this.SellVat = 0.0;
             this.ItemCode = string.Empty;
             this.ItemName = string.Empty;
@@ -103,7 +103,7 @@ namespace Galravia.Mobile
                         this.malzemedehataolustu = true;
                         if (msgView)
                         {
-                            MessageBox.Show(Form1.mydll.MessageShow((byte)3, Form1.Language_id), "Dikkat", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                            MessageBox.Show(Form1.mydll.MessageShow(3, Form1.Language_id), "Dikkat", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                         }
                         this.textBox1.Focus();
                     }
@@ -127,10 +127,10 @@ namespace Galravia.Mobile
                         }
                         // searchField is one of two fixed literals, and the value itself always
                         // goes in as a parameter.
-                        row = Form1.mydll.ItemInfo(Form1.CyphCodeSelect((byte)1), "", "", "(ITEMS." + searchField + "=@p1)", new SqlCeParameter("@p1", (object)searchValue)).Rows[0];
+                        row = Form1.mydll.ItemInfo(Form1.CyphCodeSelect(1), "", "", "(ITEMS." + searchField + "=@p1)", new SqlCeParameter("@p1", searchValue)).Rows[0];
                         this.listBox2.Items.Clear();
-                        this.listBox2.Items.Add((object)(string)row["code"]);
-                        this.listBox2.Items.Add((object)(string)row["name"]);
+                        this.listBox2.Items.Add((string)row["code"]);
+                        this.listBox2.Items.Add((string)row["name"]);
                         if (BarcodeOrItems == "items")
                             this.itemref = (int)row["LOGICALREF"];
                         this.ItemCode = (string)row["code"];
@@ -139,20 +139,20 @@ namespace Galravia.Mobile
                         this.extdef.grupKodu = "G:" + (string)row["STGRPCODE"];
                         // The VAT column depends on the module and document type. Combinations not
                         // listed leave SellVat at 0.
-                        if (Form1.AppModule == (byte)15 || Form1.AppModule == (byte)16)
+                        if (Form1.AppModule == 15 || Form1.AppModule == 16)
                         {
-                            if ((int)Form1.Dociden == 1)
+                            if (Form1.Dociden == 1)
                                 this.SellVat = (double)row["SELLVAT"];
-                            if ((int)Form1.Dociden == 2)
+                            if (Form1.Dociden == 2)
                                 this.SellVat = (double)row["VAT"];
                         }
                         else
                         {
-                            if ((int)Form1.Dociden == 8 || (int)Form1.Dociden == 7)
+                            if (Form1.Dociden == 8 || Form1.Dociden == 7)
                                 this.SellVat = (double)row["SELLVAT"];
-                            if ((int)Form1.Dociden == 1)
+                            if (Form1.Dociden == 1)
                                 this.SellVat = (double)row["VAT"];
-                            if ((int)Form1.Dociden == 2 || (int)Form1.Dociden == 3 || (int)Form1.Dociden == 6)
+                            if (Form1.Dociden == 2 || Form1.Dociden == 3 || Form1.Dociden == 6)
                                 this.SellVat = (double)row["RETURNVAT"];
                         }
                         unitSetRef = (int)row["UNITSETREF"];
@@ -167,31 +167,31 @@ namespace Galravia.Mobile
                 }
                 if (!this.malzemedehataolustu && this.itemref != 0)
                 {
-                    byte unitIndex = (byte)0;
+                    byte unitIndex = 0;
                     this.comboBox7.Items.Clear();
                     this.comboBox3.Items.Clear();
                     try
                     {
-                        foreach (DataRow dataRow in (InternalDataCollectionBase)Form1.mydll.UnitSelect(unitSetRef).Rows)
+                        foreach (DataRow dataRow in Form1.mydll.UnitSelect(unitSetRef).Rows)
                         {
-                            this.comboBox7.Items.Add((object)(string)dataRow["code"]);
+                            this.comboBox7.Items.Add((string)dataRow["code"]);
                             // Both combos are filled in the same order, so one index means the
                             // same unit in both. comboBox3 holds
                             // "LOGICALREF,CODE,UNITSETREF,LINENR", for example "12,U1,5,1".
-                            this.comboBox3.Items.Add((object)(string)((int)dataRow["LOGICALREF"] + "," + (string)dataRow["CODE"] + "," + (int)dataRow["UNITSETREF"] + "," + (short)dataRow["LINENR"]));
-                            if (BarcodeOrItems == "items" && (short)dataRow["LINENR"] == (short)1)
+                            this.comboBox3.Items.Add((int)dataRow["LOGICALREF"] + "," + (string)dataRow["CODE"] + "," + (int)dataRow["UNITSETREF"] + "," + (short)dataRow["LINENR"]);
+                            if (BarcodeOrItems == "items" && (short)dataRow["LINENR"] == 1)
                                 this.unitadi = (string)dataRow["code"];
                             // A scanned unit is preselected and its line number kept. If no unit
                             // matches, unitLineNr stays 1 and the main unit is used.
                             if (BarcodeOrItems == "barcode" && unitLineRef == (int)dataRow["LOGICALREF"])
                             {
-                                this.comboBox7.SelectedIndex = (int)unitIndex;
-                                this.comboBox3.SelectedIndex = (int)unitIndex;
+                                this.comboBox7.SelectedIndex = unitIndex;
+                                this.comboBox3.SelectedIndex = unitIndex;
                                 unitLineNr = (short)dataRow["LINENR"];
                             }
                             // Line number 1 is the main unit. Every price search except the
                             // scanned-unit and other-unit steps uses its reference.
-                            if ((short)dataRow["LINENR"] == (short)1)
+                            if ((short)dataRow["LINENR"] == 1)
                                 mainUnitRef = (int)dataRow["LOGICALREF"];
                             ++unitIndex;
                         }
@@ -205,17 +205,17 @@ namespace Galravia.Mobile
                 {
                     // priceType picks the priority and order settings and the cypher code. Modules
                     // not listed keep 0, which leaves those strings empty and cyphCode 0.
-                    byte priceType = (byte)0;
-                    if (Form1.AppModule == (byte)2 || Form1.AppModule == (byte)11 || Form1.AppModule == (byte)6 || (int)Form1.AppModule == 16)
-                        priceType = (byte)1;
-                    if ((int)Form1.AppModule == 3 || Form1.AppModule == (byte)12 || (int)Form1.AppModule == 8 || (int)Form1.AppModule == 15)
-                        priceType = (byte)2;
-                    if ((int)Form1.AppModule == 4)
+                    byte priceType = 0;
+                    if (Form1.AppModule == 2 || Form1.AppModule == 11 || Form1.AppModule == 6 || Form1.AppModule == 16)
+                        priceType = 1;
+                    if (Form1.AppModule == 3 || Form1.AppModule == 12 || Form1.AppModule == 8 || Form1.AppModule == 15)
+                        priceType = 2;
+                    if (Form1.AppModule == 4)
                     {
                         if (this.AmbarTransIcinFiyat == "Satış Fiyatı")
-                            priceType = (byte)2;
+                            priceType = 2;
                         else
-                            priceType = (byte)1;
+                            priceType = 1;
                     }
                     int groupRef = 0;
                     if (this.comboBox22.SelectedIndex != -1)
@@ -224,25 +224,25 @@ namespace Galravia.Mobile
                     {
                         string receipprcpriorytnr = string.Empty;
                         string receipprcordernr = string.Empty;
-                        byte cyphCode = (byte)0;
-                        if (priceType == (byte)1)
+                        byte cyphCode = 0;
+                        if (priceType == 1)
                         {
                             receipprcpriorytnr = Form1.receipprcpriorytnr;
                             receipprcordernr = Form1.receipprcordernr;
-                            cyphCode = (byte)123;
+                            cyphCode = 123;
                         }
-                        if (priceType == (byte)2)
+                        if (priceType == 2)
                         {
                             receipprcpriorytnr = Form1.salesprcpriorytnr;
                             receipprcordernr = Form1.salesprcordernr;
-                            cyphCode = (byte)124;
+                            cyphCode = 124;
                         }
                         try
                         {
                             DataRow dataRow;
                             try
                             {
-                                dataRow = (DataRow)null;
+                                dataRow = null;
                                 double price = 0.0;
                                 // Price search order is customer code, customer special code,
                                 // customer group, global priority and order, then the other units.
@@ -252,7 +252,7 @@ namespace Galravia.Mobile
                                 {
                                     try
                                     {
-                                        dataRow = Form1.mydll.PriceSelect(this.itemref, new int?(mainUnitRef), (int)priceType, 0, string.Empty, string.Empty, string.Empty, Form1.CyphCodeSelect(cyphCode), this.caricode).Rows[0];
+                                        dataRow = Form1.mydll.PriceSelect(this.itemref, mainUnitRef, priceType, 0, string.Empty, string.Empty, string.Empty, Form1.CyphCodeSelect(cyphCode), this.caricode).Rows[0];
                                         price = (double)dataRow["PRICE"];
                                     }
                                     catch (Exception ex)
@@ -265,7 +265,7 @@ namespace Galravia.Mobile
                                     {
                                         try
                                         {
-                                            dataRow = Form1.mydll.PriceSelect(this.itemref, new int?(mainUnitRef), (int)priceType, 0, this.carispecode, string.Empty, string.Empty, Form1.CyphCodeSelect(cyphCode), string.Empty).Rows[0];
+                                            dataRow = Form1.mydll.PriceSelect(this.itemref, mainUnitRef, priceType, 0, this.carispecode, string.Empty, string.Empty, Form1.CyphCodeSelect(cyphCode), string.Empty).Rows[0];
                                             price = (double)dataRow["PRICE"];
                                         }
                                         catch (Exception ex)
@@ -279,7 +279,7 @@ namespace Galravia.Mobile
                                     {
                                         try
                                         {
-                                            dataRow = Form1.mydll.PriceSelect(this.itemref, new int?(mainUnitRef), (int)priceType, groupRef, string.Empty, string.Empty, string.Empty, Form1.CyphCodeSelect(cyphCode), string.Empty).Rows[0];
+                                            dataRow = Form1.mydll.PriceSelect(this.itemref, mainUnitRef, priceType, groupRef, string.Empty, string.Empty, string.Empty, Form1.CyphCodeSelect(cyphCode), string.Empty).Rows[0];
                                             price = (double)dataRow["PRICE"];
                                         }
                                         catch (Exception ex)
@@ -290,24 +290,24 @@ namespace Galravia.Mobile
                                 // A scanned non-main unit overrides any earlier price, even a
                                 // non-zero one. If the conversion query fails, the unscaled unit
                                 // price is kept.
-                                if (unitLineNr != (short)1)
+                                if (unitLineNr != 1)
                                 {
                                     try
                                     {
-                                        dataRow = Form1.mydll.PriceSelect(this.itemref, new int?(unitLineRef), (int)priceType, 0, string.Empty, string.Empty, string.Empty, Form1.CyphCodeSelect(cyphCode), string.Empty).Rows[0];
+                                        dataRow = Form1.mydll.PriceSelect(this.itemref, unitLineRef, priceType, 0, string.Empty, string.Empty, string.Empty, Form1.CyphCodeSelect(cyphCode), string.Empty).Rows[0];
                                         price = (double)dataRow["PRICE"];
                                         try
                                         {
-                                            string query = "SELECT CONVFACT1, CONVFACT2 FROM " + Form1.mydll.tableName("ITMUNITA", false) + " WHERE (ITEMREF=" + (object)this.itemref + ") AND (UNITLINEREF=" + (object)unitLineRef + ")";
+                                            string query = "SELECT CONVFACT1, CONVFACT2 FROM " + Form1.mydll.tableName("ITMUNITA", false) + " WHERE (ITEMREF=" + this.itemref + ") AND (UNITLINEREF=" + unitLineRef + ")";
                                             DataRow convRow = Form1.mydll.GetDataTable(query).Rows[0];
                                             // If CONVFACT1 is larger, the price is multiplied by
                                             // it (12 and 1 with price 2 gives 24). Otherwise it is
                                             // divided by CONVFACT2 (1 and 4 with price 10 gives
                                             // 2.5).
                                             if ((double)convRow["CONVFACT1"] > (double)convRow["CONVFACT2"])
-                                                dataRow["PRICE"] = (object)((double)dataRow["PRICE"] * (double)convRow["CONVFACT1"]);
+                                                dataRow["PRICE"] = (double)dataRow["PRICE"] * (double)convRow["CONVFACT1"];
                                             else
-                                                dataRow["PRICE"] = (object)((double)dataRow["PRICE"] / (double)convRow["CONVFACT2"]);
+                                                dataRow["PRICE"] = (double)dataRow["PRICE"] / (double)convRow["CONVFACT2"];
                                             price = (double)dataRow["PRICE"];
                                         }
                                         catch (Exception ex)
@@ -322,7 +322,7 @@ namespace Galravia.Mobile
                                 {
                                     try
                                     {
-                                        dataRow = Form1.mydll.PriceSelect(this.itemref, new int?(mainUnitRef), (int)priceType, 0, string.Empty, receipprcpriorytnr, receipprcordernr, Form1.CyphCodeSelect(cyphCode), string.Empty).Rows[0];
+                                        dataRow = Form1.mydll.PriceSelect(this.itemref, mainUnitRef, priceType, 0, string.Empty, receipprcpriorytnr, receipprcordernr, Form1.CyphCodeSelect(cyphCode), string.Empty).Rows[0];
                                         price = (double)dataRow["PRICE"];
                                     }
                                     catch (Exception ex)
@@ -336,12 +336,12 @@ namespace Galravia.Mobile
                                         // Units above the main one are tried in LINENR order. The
                                         // first non-zero price is converted the same way and stops
                                         // the loop.
-                                        string query = "SELECT * FROM " + Form1.mydll.tableName("ITMUNITA", false) + " WHERE (ITEMREF=" + (object)this.itemref + ") AND LINENR > 1 ORDER BY LINENR";
-                                        foreach (DataRow unitRow in (InternalDataCollectionBase)Form1.mydll.GetDataTable(query).Rows)
+                                        string query = "SELECT * FROM " + Form1.mydll.tableName("ITMUNITA", false) + " WHERE (ITEMREF=" + this.itemref + ") AND LINENR > 1 ORDER BY LINENR";
+                                        foreach (DataRow unitRow in Form1.mydll.GetDataTable(query).Rows)
                                         {
                                             try
                                             {
-                                                dataRow = Form1.mydll.PriceSelect(this.itemref, new int?((int)unitRow["UNITLINEREF"]), (int)priceType, 0, string.Empty, string.Empty, string.Empty, Form1.CyphCodeSelect(cyphCode), string.Empty).Rows[0];
+                                                dataRow = Form1.mydll.PriceSelect(this.itemref, (int)unitRow["UNITLINEREF"], priceType, 0, string.Empty, string.Empty, string.Empty, Form1.CyphCodeSelect(cyphCode), string.Empty).Rows[0];
                                                 price = (double)dataRow["PRICE"];
                                                 // After conversion only dataRow["PRICE"] holds the
                                                 // scaled value, and the lines below read dataRow,
@@ -349,9 +349,9 @@ namespace Galravia.Mobile
                                                 if (price != 0.0)
                                                 {
                                                     if ((double)unitRow["CONVFACT1"] > (double)unitRow["CONVFACT2"])
-                                                        dataRow["PRICE"] = (object)((double)dataRow["PRICE"] * (double)unitRow["CONVFACT1"]);
+                                                        dataRow["PRICE"] = (double)dataRow["PRICE"] * (double)unitRow["CONVFACT1"];
                                                     else
-                                                        dataRow["PRICE"] = (object)((double)dataRow["PRICE"] / (double)unitRow["CONVFACT2"]);
+                                                        dataRow["PRICE"] = (double)dataRow["PRICE"] / (double)unitRow["CONVFACT2"];
                                                     break;
                                                 }
                                             }
@@ -374,7 +374,7 @@ namespace Galravia.Mobile
                                 // Index 1 marks a price that includes VAT, and index 0 one that
                                 // does not.
                                 this.comboBox5.SelectedIndex = 0;
-                                if ((short)dataRow["INCVAT"] == (short)1)
+                                if ((short)dataRow["INCVAT"] == 1)
                                     this.comboBox5.SelectedIndex = 1;
                             }
                             catch (Exception ex)
@@ -396,7 +396,7 @@ namespace Galravia.Mobile
                 {
                     // The warehouse number is the first '&'-separated part of comboBox14. A
                     // non-numeric part throws outside the inner try and reaches the outer catch.
-                    string query = "SELECT INVENNO, STOCKREF, ONHAND,TEMPIN, TEMPOUT FROM GNTOTST WHERE (STOCKREF = " + (object)this.itemref + " ) AND (INVENNO = " + (object)Convert.ToInt16(Form1.mydll.Parcala(this.comboBox14.Text, '&', 0)) + ")";
+                    string query = "SELECT INVENNO, STOCKREF, ONHAND,TEMPIN, TEMPOUT FROM GNTOTST WHERE (STOCKREF = " + this.itemref + " ) AND (INVENNO = " + Convert.ToInt16(Form1.mydll.Parcala(this.comboBox14.Text, '&', 0)) + ")";
                     double onHand = 0.0;
                     try
                     {
@@ -404,13 +404,13 @@ namespace Galravia.Mobile
                         // A missing stock row leaves the on-hand figure at 0 rather than failing
                         // the lookup.
                         onHand = (double)row["ONHAND"];
-                        row = (DataRow)null;
+                        row = null;
                     }
                     catch (Exception ex)
                     {
                     }
                     // listBox2 ends with code, name, and then this stock line.
-                    this.listBox2.Items.Add((object)("Fiili Stok:" + (object)onHand + " " + this.extdef.ozelKodu + " " + this.extdef.grupKodu));
+                    this.listBox2.Items.Add("Fiili Stok:" + onHand + " " + this.extdef.ozelKodu + " " + this.extdef.grupKodu);
                 }
                 if (!this.malzemedehataolustu && this.itemref != 0)
                 {
@@ -418,7 +418,7 @@ namespace Galravia.Mobile
                     {
                         // The main unit found while filling the combos is selected by code.
                         // unitadi is then cleared so it cannot carry over to the next item.
-                        this.comboBox7.SelectedItem = (object)this.unitadi;
+                        this.comboBox7.SelectedItem = this.unitadi;
                         this.unitadi = string.Empty;
                     }
                     if (this.comboBox7.Enabled)
@@ -432,11 +432,11 @@ namespace Galravia.Mobile
             {
                 // Any unexpected failure marks the item as failed and shows message 4.
                 this.malzemedehataolustu = true;
-                MessageBox.Show(Form1.mydll.MessageShow((byte)4, Form1.Language_id), "Dikkat", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                MessageBox.Show(Form1.mydll.MessageShow(4, Form1.Language_id), "Dikkat", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
             }
             finally
             {
-                row = (DataRow)null;
+                row = null;
             }
             // The input box is always cleared, even after a failure, ready for the next scan.
             this.textBox1.Text = "";
@@ -449,32 +449,32 @@ namespace Galravia.Mobile
         /// </summary>
         private byte cyphcodenum(byte tmpModule)
         {
-            byte num = (byte)0;
+            byte num = 0;
             switch (tmpModule)
             {
                 case 2:
-                    num = (byte)18;
+                    num = 18;
                     break;
                 case 3:
-                    num = (byte)19;
+                    num = 19;
                     break;
                 case 4:
-                    num = (byte)2;
+                    num = 2;
                     break;
                 case 11:
-                    num = (byte)22;
+                    num = 22;
                     break;
                 case 12:
-                    num = (byte)23;
+                    num = 23;
                     break;
                 case 15:
-                    num = (byte)14;
+                    num = 14;
                     break;
                 case 16:
-                    num = (byte)15;
+                    num = 15;
                     break;
                 default:
-                    num = (byte)0;
+                    num = 0;
                     break;
             }
             return num;
