@@ -44,7 +44,7 @@ namespace Galravia.Mobile
         private void setPort(int pntref)
         {
             DataRow drrw = Form1.mydll.GetDataTable("SELECT * FROM BS_TERMINAL_PRINTDEF WHERE LOGICALREF =" + pntref).Rows[0];
-            SDPE.Port = ((string)(drrw["COMPORT"]).ToString().Trim());
+            SDPE.Port = drrw["COMPORT"].ToString().Trim();
             SDPE.TurkishFont = (short)(drrw["TURKISHFONT"]);
         }
 
@@ -86,8 +86,8 @@ namespace Galravia.Mobile
                 // The page size comes from the first form layout for this module and document
                 // type. If none exists, the user is told, the size stays 0, and CreatePage still
                 // runs below.
-                SayfaGenisligi = Convert.ToInt16(((string)(dtFormHead.Rows[0]["PAGEWIDTH"]).ToString().Trim()));
-                SayfaUzunlugu = Convert.ToInt16(((string)(dtFormHead.Rows[0]["PAGEHEIGHT"]).ToString().Trim()));
+                SayfaGenisligi = Convert.ToInt16(dtFormHead.Rows[0]["PAGEWIDTH"].ToString().Trim());
+                SayfaUzunlugu = Convert.ToInt16(dtFormHead.Rows[0]["PAGEHEIGHT"].ToString().Trim());
                 comboBox2ilkkez = false;
             }
             catch (Exception ex3)
@@ -341,13 +341,13 @@ namespace Galravia.Mobile
                     // row is printed, so the total row itself never receives an item line.
                     if (SatirNo == SayfatoplamSatir)
                     {
-                        SDPE.WriteToLogicalPage((int)Convert.ToInt16(SayfaToplam[0]["COLNR"].ToString()), (int)Convert.ToInt16(SayfaToplam[0]["ROWNR"].ToString()), (int)Convert.ToInt16(SayfaToplam[0]["LENGHT"].ToString()), 1, SatirToplam.ToString().Trim());
+                        SDPE.WriteToLogicalPage(Convert.ToInt16(SayfaToplam[0]["COLNR"].ToString()), Convert.ToInt16(SayfaToplam[0]["ROWNR"].ToString()), Convert.ToInt16(SayfaToplam[0]["LENGHT"].ToString()), 1, SatirToplam.ToString().Trim());
                         // Blank rows are written from just below the page-total row down to the
                         // page length. This way the printer always feeds a full page before the
                         // next sheet starts.
                         for (int i = SayfatoplamSatir + 1; i < SayfaUzunlugu; i++) //bandrolden dolayı bittikten sonra da uzunluk kadar boşluk bırakıyor.
                         {
-                            SDPE.WriteToLogicalPage((int)1, (int)i, (int)55, (int)0, "                                                      ");
+                            SDPE.WriteToLogicalPage(1, i, 55, 0, "                                                      ");
                         }
                         SDPE.Print();
                         SDPE.NewPage();
@@ -357,7 +357,7 @@ namespace Galravia.Mobile
                         // between pages. For example, with 100 on page one and 50 on page two,
                         // page two's total shows 150 and page three's carried-forward shows 150.
                         // AraToplam, by contrast, is reset to 0 for each page.
-                        SDPE.WriteToLogicalPage((int)Convert.ToInt16(NakliYekun[0]["COLNR"].ToString()), (int)Convert.ToInt16(NakliYekun[0]["ROWNR"].ToString()), (int)Convert.ToInt16(NakliYekun[0]["LENGHT"].ToString()), 1, SatirToplam.ToString().Trim());
+                        SDPE.WriteToLogicalPage(Convert.ToInt16(NakliYekun[0]["COLNR"].ToString()), Convert.ToInt16(NakliYekun[0]["ROWNR"].ToString()), Convert.ToInt16(NakliYekun[0]["LENGHT"].ToString()), 1, SatirToplam.ToString().Trim());
                         // Item rows restart at the first row of the 'L' line layout, so each page
                         // has the same body area.
                         SatirNo = satirsay;
@@ -382,7 +382,7 @@ namespace Galravia.Mobile
                         if (satirtoplamsatir != 0)
                         {
                             AraToplam += (double)(dtrow["STOK_TUTAR"]);
-                            SDPE.WriteToLogicalPage((int)Convert.ToInt16(Satirtoplam[0]["COLNR"].ToString()), (int)Convert.ToInt16(Satirtoplam[0]["ROWNR"].ToString()), (int)Convert.ToInt16(Satirtoplam[0]["LENGHT"].ToString()), 1, AraToplam.ToString().Trim());
+                            SDPE.WriteToLogicalPage(Convert.ToInt16(Satirtoplam[0]["COLNR"].ToString()), Convert.ToInt16(Satirtoplam[0]["ROWNR"].ToString()), Convert.ToInt16(Satirtoplam[0]["LENGHT"].ToString()), 1, AraToplam.ToString().Trim());
                         }
                     }
                     if (Form1.FormModule == 20)
@@ -465,12 +465,12 @@ namespace Galravia.Mobile
                         {
                             alanDegeri = Form1.mydll.TimeCalc(Convert.ToInt32(alanDegeri));
                         }
-                        SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Convert.ToInt16(dtformline["ROWNR"].ToString()), (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, alanDegeri);
+                        SDPE.WriteToLogicalPage(Convert.ToInt16(dtformline["COLNR"].ToString()), Convert.ToInt16(dtformline["ROWNR"].ToString()), Convert.ToInt16(dtformline["LENGHT"].ToString()), Align, alanDegeri);
                     }
                     if (dtformline["FIELDCONTENT"].ToString()[0] == 'T')
                     {
                         alanDegeri = dtformline["FIELDNAME"].ToString().Trim();
-                        SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Convert.ToInt16(dtformline["ROWNR"].ToString()), (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, alanDegeri);
+                        SDPE.WriteToLogicalPage(Convert.ToInt16(dtformline["COLNR"].ToString()), Convert.ToInt16(dtformline["ROWNR"].ToString()), Convert.ToInt16(dtformline["LENGHT"].ToString()), Align, alanDegeri);
                     }
                     if (dtformline["FIELDCONTENT"].ToString()[0] == 'D')
                     {
@@ -481,15 +481,15 @@ namespace Galravia.Mobile
                             // The amount in words is always read from <prefix>_NET, whatever
                             // FIELDNAME the line has.
                             string TextYazi = yaziyaCevir.Yazileyaz(string.Format("{0:f}", dr[fiyat]), Form1.decimalsymbol, "TL", "Krş.");
-                            SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Convert.ToInt16(dtformline["ROWNR"].ToString()), (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, TextYazi);
+                            SDPE.WriteToLogicalPage(Convert.ToInt16(dtformline["COLNR"].ToString()), Convert.ToInt16(dtformline["ROWNR"].ToString()), Convert.ToInt16(dtformline["LENGHT"].ToString()), Align, TextYazi);
                         }
                         if (dtformline["CONTENT"].ToString().Trim() == "TARIH")
                         {
-                            SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Convert.ToInt16(dtformline["ROWNR"].ToString()), (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, Convert.ToDateTime(DateTime.Now).ToString("dd/MM/yyyy"));
+                            SDPE.WriteToLogicalPage(Convert.ToInt16(dtformline["COLNR"].ToString()), Convert.ToInt16(dtformline["ROWNR"].ToString()), Convert.ToInt16(dtformline["LENGHT"].ToString()), Align, DateTime.Now.ToString("dd/MM/yyyy"));
                         }
                         if (dtformline["CONTENT"].ToString().Trim() == "SAAT")
                         {
-                            SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Convert.ToInt16(dtformline["ROWNR"].ToString()), (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, Convert.ToDateTime(DateTime.Now).ToString("HH:mm"));
+                            SDPE.WriteToLogicalPage(Convert.ToInt16(dtformline["COLNR"].ToString()), Convert.ToInt16(dtformline["ROWNR"].ToString()), Convert.ToInt16(dtformline["LENGHT"].ToString()), Align, DateTime.Now.ToString("HH:mm"));
                         }
 
                         if (dtformline["FIELDNAME"].ToString().Trim() == "CAR_BAKIYE" && Form1.OfforOnSum)
@@ -519,7 +519,7 @@ namespace Galravia.Mobile
                                     BORCACIK = string.Format("{0:f}", (double)(drdata["CREDIT"]) - (double)(drdata["DEBIT"])) + " (A)";
                                 }
 
-                                SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Convert.ToInt16(dtformline["ROWNR"].ToString()), (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, BORCACIK);
+                                SDPE.WriteToLogicalPage(Convert.ToInt16(dtformline["COLNR"].ToString()), Convert.ToInt16(dtformline["ROWNR"].ToString()), Convert.ToInt16(dtformline["LENGHT"].ToString()), Align, BORCACIK);
 
                             }
                             catch 
@@ -557,7 +557,7 @@ namespace Galravia.Mobile
                                         BORCACIK = string.Format("{0:f}", (double)(drdata["CREDIT"]) - (double)(drdata["DEBIT"])) + " (A)";
                                     }
 
-                                    SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Convert.ToInt16(dtformline["ROWNR"].ToString()), (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, BORCACIK);
+                                    SDPE.WriteToLogicalPage(Convert.ToInt16(dtformline["COLNR"].ToString()), Convert.ToInt16(dtformline["ROWNR"].ToString()), Convert.ToInt16(dtformline["LENGHT"].ToString()), Align, BORCACIK);
                                 }
                                 catch (Exception)
                                 { }
@@ -600,7 +600,7 @@ namespace Galravia.Mobile
                                 mySql = "SELECT BARCODE FROM UNITBARCODE WITH (NOLOCK) WHERE (ITEMREF=" + (int)dtrow["STOCKREF"] + ") AND (UNITLINEREF=" + (int)dtrow["UOMREF"] + ")";
 
                                 dtrow = Form1.mydll.GetDataTable(mySql).Rows[0];
-                                SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Rownr, (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, (string)dtrow["BARCODE"]);
+                                SDPE.WriteToLogicalPage(Convert.ToInt16(dtformline["COLNR"].ToString()), Rownr, Convert.ToInt16(dtformline["LENGHT"].ToString()), Align, (string)dtrow["BARCODE"]);
 
                             }
                             catch { }
@@ -638,10 +638,10 @@ namespace Galravia.Mobile
                                 System.Data.DataRowCollection drc;
                                 drc = (Form1.mydll.GetDataTable(mySql)).Rows;
                                 string iskonto;
-                                iskonto = drc[(int)iskontosayi]["DISCPER"].ToString();
+                                iskonto = drc[iskontosayi]["DISCPER"].ToString();
 
 
-                                SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Rownr, (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, iskonto.Trim());
+                                SDPE.WriteToLogicalPage(Convert.ToInt16(dtformline["COLNR"].ToString()), Rownr, Convert.ToInt16(dtformline["LENGHT"].ToString()), Align, iskonto.Trim());
 
                             }
                             catch { }
@@ -655,13 +655,13 @@ namespace Galravia.Mobile
                             {
                                 alanDegeri = string.Format("{0:n2}", Form1.mydll.RoundToNearest(Convert.ToDouble(alanDegeri), 2));
                             }
-                            SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Rownr, (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, alanDegeri.Trim());
+                            SDPE.WriteToLogicalPage(Convert.ToInt16(dtformline["COLNR"].ToString()), Rownr, Convert.ToInt16(dtformline["LENGHT"].ToString()), Align, alanDegeri.Trim());
                         }
                     }
                     if (dtformline["FIELDCONTENT"].ToString()[0] == 'T')
                     {
                         alanDegeri = dtformline["FIELDNAME"].ToString().Trim();
-                        SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)Convert.ToInt16(dtformline["ROWNR"].ToString()), (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, alanDegeri);
+                        SDPE.WriteToLogicalPage(Convert.ToInt16(dtformline["COLNR"].ToString()), Convert.ToInt16(dtformline["ROWNR"].ToString()), Convert.ToInt16(dtformline["LENGHT"].ToString()), Align, alanDegeri);
                     }
                 }
                 catch { }
@@ -694,7 +694,7 @@ namespace Galravia.Mobile
                             {
                                 alanDegeri = string.Format("{0:n2}", Form1.mydll.RoundToNearest(Convert.ToDouble(alanDegeri), 2));
                             }
-                            SDPE.WriteToLogicalPage((int)Convert.ToInt16(dtformline["COLNR"].ToString()), (int)vatsatirno, (int)Convert.ToInt16(dtformline["LENGHT"].ToString()), (int)Align, alanDegeri);
+                            SDPE.WriteToLogicalPage(Convert.ToInt16(dtformline["COLNR"].ToString()), vatsatirno, Convert.ToInt16(dtformline["LENGHT"].ToString()), Align, alanDegeri);
                         }
                     }
                     catch { }
@@ -757,14 +757,14 @@ namespace Galravia.Mobile
         {
             byte say = 10;
 
-            for (System.Int16 loopField1 = 1; loopField1 != (SayfaUzunlugu + 1); loopField1++)
+            for (System.Int16 satir = 1; satir != (SayfaUzunlugu + 1); satir++)
             {
                 if (say == 10)
                 {
                     say = 0;
-                    SDPE.WriteToLogicalPage((int)1, (int)loopField1, (int)55, (int)0, "1234567890123456789012345678901234567890123456789012345");
+                    SDPE.WriteToLogicalPage(1, satir, 55, 0, "1234567890123456789012345678901234567890123456789012345");
                 }
-                SDPE.WriteToLogicalPage((int)1, (int)loopField1, (int)54, (int)0, loopField1.ToString());
+                SDPE.WriteToLogicalPage(1, satir, 54, 0, satir.ToString());
                 say++;
             }
             SDPE.Print();
@@ -788,8 +788,8 @@ namespace Galravia.Mobile
                 // The form is looked up by its displayed name, not by LOGICALREF. If two forms
                 // share a name, the first match sets the page size.
                 DataRow dtFormHead = Form1.mydll.GetDataTable("SELECT * FROM BS_TERMINAL_FORMHEAD WHERE FORMNAME='" + comboBox2.Text.Trim().Replace("'", "''") + "'").Rows[0];
-                SayfaGenisligi = Convert.ToInt16(((string)(dtFormHead["PAGEWIDTH"]).ToString().Trim()));
-                SayfaUzunlugu = Convert.ToInt16(((string)(dtFormHead["PAGEHEIGHT"]).ToString().Trim()));
+                SayfaGenisligi = Convert.ToInt16(dtFormHead["PAGEWIDTH"].ToString().Trim());
+                SayfaUzunlugu = Convert.ToInt16(dtFormHead["PAGEHEIGHT"].ToString().Trim());
                 SDPE.CreatePage(SayfaGenisligi, SayfaUzunlugu);
             }
         }
