@@ -59,10 +59,8 @@ namespace Galravia.Mobile
                     var responseData = new Byte[bufferSize];
 
                     var readBytes = 0;
-                    var totalBytes = 0;
                     while ((readBytes = responseBytes.Read(responseData, 0, bufferSize)) > 0)
                     {
-                        totalBytes += readBytes;
                         file.Write(responseData, 0, readBytes);
                     }
                     downloadSuccessful = true;
@@ -732,7 +730,6 @@ namespace Galravia.Mobile
                 String sendString = string.Empty;
                 try
                 {
-                    int i = 0;
                     sendString = "CREATE TABLE " + createTableName + " ( ";
                     foreach (JProperty propItem in jobject.Properties())
                     {
@@ -746,7 +743,6 @@ namespace Galravia.Mobile
                             jsValue = jsValue.Substring(0, jsValue.LastIndexOf(' '));
                         }
                         sendString = sendString + propItem.Name + " " + jsValue + ", ";
-                        i = i + 1;
                     }
                     sendString = sendString.Substring(0, sendString.LastIndexOf(','));
                     sendString = sendString + " )";
@@ -1208,8 +1204,7 @@ namespace Galravia.Mobile
                 }
             }
 
-            int RowCount = dataTable.Rows.Count;
-            if (RowCount.Equals(0))
+            if (dataTable.Rows.Count.Equals(0))
                 bTable = false;
             dictionary.Add("MACHINE_ID", machineId);
             dictionary.Add("TABLE_NAME",  tblName.Trim());
@@ -2334,7 +2329,7 @@ namespace Galravia.Mobile
                         || (short)dtRowRes[0]["MESSAGE_NUM"] == 38
                         || (short)dtRowRes[0]["MESSAGE_NUM"] == 32
                         )
-                        ikonAdi = "_" + ((object)dtRowRes[0]["MESSAGE_NUM"]).ToString();
+                        ikonAdi = "_" + dtRowRes[0]["MESSAGE_NUM"].ToString();
 
                     AddIconMenu = new Icon((System.Drawing.Image)rm.GetObject(ikonAdi), false, (string)dtRowRes[0][LangFieldname], item.MenuId);
                     AddIconMenu.Launch += HandleIconLaunch;
@@ -2411,7 +2406,7 @@ namespace Galravia.Mobile
 						            {
 						                AddIconMenu =
 						                    new Icon(
-						                        (Image) rm.GetObject("_" + ((object) dtRowRes[0]["MESSAGE_NUM"]).ToString()),
+						                        (Image) rm.GetObject("_" + dtRowRes[0]["MESSAGE_NUM"].ToString()),
 						                        false, (string) dtRowRes[0][LangFieldname], item.MenuId);
 						                AddIconMenu.Launch += HandleIconLaunch;
 						                iconMenu.AddIcon(AddIconMenu);
@@ -2514,7 +2509,7 @@ namespace Galravia.Mobile
                 globalVal.financialperiodEndDate = (DateTime)perioddata["ENDDATE"];
                 globalVal.financialPerlocalctype = (Int16)perioddata["PERLOCALCTYPE"];
                 globalVal.financialPerrepcurr = (Int16)perioddata["PERREPCURR"];
-                if ((Int32)globalVal.financialPerrepcurr != 160 && (Int32)globalVal.financialPerrepcurr != 53)
+                if (globalVal.financialPerrepcurr != 160 && globalVal.financialPerrepcurr != 53)
                     globalVal.LogoProgramId = Enums.eLogoProgram.TIGER;
                 globalVal.logomajversnr = (Int16)drFirmaNr["MAJVERSNR"];
                 try
@@ -2564,7 +2559,7 @@ namespace Galravia.Mobile
                     {
                         if (reader.IsStartElement())
                         {
-                            if (((object)reader.Name).ToString().Trim() == AValue.Trim())
+                            if (reader.Name.Trim() == AValue.Trim())
                                 result = reader.ReadString();
                         }
                     }
@@ -2727,8 +2722,6 @@ namespace Galravia.Mobile
 
             if (!Exit_)
 			{
-				string appVer = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
-				string[] verDizi = appVer.Split('.');
                 if (!mydll.isValidField("BS_TERMINAL_VER", "BUILD"))
                 {
                     mydll.PutDataTable("ALTER TABLE BS_TERMINAL_VER ADD COLUMN BUILD INT DEFAULT (0)");

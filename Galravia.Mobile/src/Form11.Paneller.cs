@@ -104,8 +104,7 @@ namespace Galravia.Mobile
 
             if (Form1.globalVal.OffOrOnline)
             {
-                int x = SeriLot.Rows.Count;
-                if (x.Equals(0))
+                if (SeriLot.Rows.Count.Equals(0))
                 {
                     foreach (DataRow rw in StLine.Select("TRACKTYPE=2"))
                     {

@@ -126,11 +126,10 @@ namespace Galravia.Mobile
             for (byte i = 0; i < row["RIGHTS"].ToString().Trim().Length; i++)
             {
                 char a = Convert.ToChar(row["RIGHTS"].ToString().Substring(i, 1));
-                int ia = a;
                 // y must be at least four characters long. Its first four digits fill the
                 // Çalıştır, Yeni Kayıt, Değiştirme and Silme columns in that order, and
                 // Convert.ToByte expects each of them to be a single digit.
-                y = Form1.mydll.dectobin(ia);
+                y = Form1.mydll.dectobin(a);
                 if (i == 0) yetkiler.Rows.Add("Stok", Convert.ToByte(y.Substring(0, 1)), Convert.ToByte(y.Substring(1, 1)), Convert.ToByte(y.Substring(2, 1)), Convert.ToByte(y.Substring(3, 1)));
                 if (i == 1) yetkiler.Rows.Add("Malzemeler", Convert.ToByte(y.Substring(0, 1)), Convert.ToByte(y.Substring(1, 1)), Convert.ToByte(y.Substring(2, 1)), Convert.ToByte(y.Substring(3, 1)));
                 if (i == 2) yetkiler.Rows.Add("Alım İrsaliyesi", Convert.ToByte(y.Substring(0, 1)), Convert.ToByte(y.Substring(1, 1)), Convert.ToByte(y.Substring(2, 1)), Convert.ToByte(y.Substring(3, 1)));
