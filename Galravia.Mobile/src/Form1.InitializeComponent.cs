@@ -8,7 +8,7 @@ namespace Galravia.Mobile
     partial class Form1
     {
         private System.ComponentModel.IContainer components;
-        private System.Windows.Forms.ImageList ımageList1;
+        private System.Windows.Forms.ImageList imageList1;
         private System.Windows.Forms.TreeView treeView1;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Label label2;
@@ -64,7 +64,7 @@ namespace Galravia.Mobile
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
-            this.ımageList1 = new System.Windows.Forms.ImageList();
+            this.imageList1 = new System.Windows.Forms.ImageList();
             this.treeView1 = new System.Windows.Forms.TreeView();
             this.panel1 = new System.Windows.Forms.Panel();
             this.label2 = new System.Windows.Forms.Label();
@@ -103,23 +103,23 @@ namespace Galravia.Mobile
             this.panel2.SuspendLayout();
             this.SuspendLayout();
             // 
-            // ımageList1
+            // imageList1
             // 
-            this.ımageList1.Images.Clear();
-            this.ımageList1.Images.Add((System.Drawing.Icon)(resources.GetObject("resource")));
-            this.ımageList1.Images.Add((System.Drawing.Image)(resources.GetObject("resource1")));
-            this.ımageList1.Images.Add((System.Drawing.Image)(resources.GetObject("resource2")));
-            this.ımageList1.Images.Add((System.Drawing.Image)(resources.GetObject("resource3")));
-            this.ımageList1.Images.Add((System.Drawing.Image)(resources.GetObject("resource4")));
-            this.ımageList1.Images.Add((System.Drawing.Image)(resources.GetObject("resource5")));
-            this.ımageList1.Images.Add((System.Drawing.Image)(resources.GetObject("resource6")));
-            this.ımageList1.Images.Add((System.Drawing.Image)(resources.GetObject("resource7")));
+            this.imageList1.Images.Clear();
+            this.imageList1.Images.Add((System.Drawing.Icon)(resources.GetObject("resource")));
+            this.imageList1.Images.Add((System.Drawing.Image)(resources.GetObject("resource1")));
+            this.imageList1.Images.Add((System.Drawing.Image)(resources.GetObject("resource2")));
+            this.imageList1.Images.Add((System.Drawing.Image)(resources.GetObject("resource3")));
+            this.imageList1.Images.Add((System.Drawing.Image)(resources.GetObject("resource4")));
+            this.imageList1.Images.Add((System.Drawing.Image)(resources.GetObject("resource5")));
+            this.imageList1.Images.Add((System.Drawing.Image)(resources.GetObject("resource6")));
+            this.imageList1.Images.Add((System.Drawing.Image)(resources.GetObject("resource7")));
             // 
             // treeView1
             // 
             this.treeView1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.treeView1.ImageIndex = 0;
-            this.treeView1.ImageList = this.ımageList1;
+            this.treeView1.ImageList = this.imageList1;
             this.treeView1.Location = new System.Drawing.Point(0, 0);
             this.treeView1.Name = "treeView1";
             this.treeView1.SelectedImageIndex = 0;
@@ -309,7 +309,7 @@ namespace Galravia.Mobile
             this.toolBar1.Buttons.Add(this.toolBarButton8);
             this.toolBar1.Buttons.Add(this.toolBarButton11);
             this.toolBar1.Buttons.Add(this.toolBarButton12);
-            this.toolBar1.ImageList = this.ımageList1;
+            this.toolBar1.ImageList = this.imageList1;
             this.toolBar1.Name = "toolBar1";
             this.toolBar1.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.toolBar1_ButtonClick);
             // 

@@ -445,7 +445,7 @@ namespace Galravia.Mobile
             this.menuItem1 = new System.Windows.Forms.MenuItem();
             this.menuItem2 = new System.Windows.Forms.MenuItem();
             this.toolBarButton2 = new System.Windows.Forms.ToolBarButton();
-            this.ımageList1 = new System.Windows.Forms.ImageList();
+            this.imageList1 = new System.Windows.Forms.ImageList();
             this.toolBarButton3 = new System.Windows.Forms.ToolBarButton();
             this.toolBarButton4 = new System.Windows.Forms.ToolBarButton();
             this.tabControl1.SuspendLayout();
@@ -618,7 +618,7 @@ namespace Galravia.Mobile
             this.toolBar1.Buttons.Add(this.toolBarButton3);
             this.toolBar1.Buttons.Add(this.toolBarButton4);
             this.toolBar1.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.toolBar1.ImageList = this.ımageList1;
+            this.toolBar1.ImageList = this.imageList1;
             this.toolBar1.Name = "toolBar1";
             this.toolBar1.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.toolBar1_ButtonClick);
             // 
@@ -647,11 +647,11 @@ namespace Galravia.Mobile
             // 
             this.toolBarButton2.Style = System.Windows.Forms.ToolBarButtonStyle.Separator;
             // 
-            // ımageList1
+            // imageList1
             // 
-            this.ımageList1.Images.Clear();
-            this.ımageList1.Images.Add(((System.Drawing.Image)(resources.GetObject("resource"))));
-            this.ımageList1.Images.Add(((System.Drawing.Image)(resources.GetObject("resource1"))));
+            this.imageList1.Images.Clear();
+            this.imageList1.Images.Add(((System.Drawing.Image)(resources.GetObject("resource"))));
+            this.imageList1.Images.Add(((System.Drawing.Image)(resources.GetObject("resource1"))));
             // 
             // toolBarButton3
             // 
@@ -710,7 +710,7 @@ namespace Galravia.Mobile
         private ContextMenu contextMenu1;
         private MenuItem menuItem1;
         private MenuItem menuItem2;
-        private ImageList ımageList1;
+        private ImageList imageList1;
         private ToolBarButton toolBarButton3;
         private ToolBarButton toolBarButton4;
 
